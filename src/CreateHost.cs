@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class CreateHost : TouchLogic {
+
+	bool isPressed;
+	int thisfingerid = 64;
+	
+	GameObject Net;
+
+	void Start () {
+		Net = GameObject.Find ("NetworkManager");
+	}
+	
+	void ButtonPressed () {
+		if (!isPressed) {
+			thisfingerid = currentTouch; isPressed = true; instance.a[thisfingerid] = 1; }
+	}
+	
+	/// <summary>
+	/// Hosting starts when the pressing finger is released, after its slot in the shared table is
+	/// cleared.
+	/// </summary>
+	void TouchEnded () {
+		if (currentTouch == thisfingerid && isPressed) {
+			isPressed = false; instance.a[thisfingerid] = 0;
+			Net.GetComponent<NetworkManagerCustom>().StartupHost();
+		}
+	}
+	
+	void TouchedScreen () {
+	}
+
+	void AnaloguePressed () {
+	}
+}
