@@ -1,7 +1,5 @@
 using UnityEngine;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.SavedGame;
 
 /// <summary>
 /// Keeps one object alive across scenes; other scripts find it by the name "Google Play Manager",
