@@ -5,9 +5,10 @@ using UnityEngine;
 /// messages. UI controls (a RectTransform) are pressed on their rectangle; other controls (the
 /// player's weapons) get the touches that began on no control and that no control claims.
 /// </summary>
-public class TouchLogic : MonoBehaviour {
+public class TouchLogic : TouchLogicBase {
 	public static TouchLogic instance;
-	public static Vector2 position;
+	// The touch being delivered: position, this.position and TouchLogic.position all read it.
+	public Vector2 position;
 	public static bool inImageAnlogue;
 	public int currentTouch;
 
@@ -31,8 +32,7 @@ public class TouchLogic : MonoBehaviour {
 			position = t.position;
 			if (t.phase == TouchPhase.Began) {
 				onControl[id] = OnAnyControl (t.position);
-				// A touch off every control cannot be claimed yet: drop claims left by a control
-				// that went away while held (a scene change).
+				// Off every control nothing can claim it yet: drop claims of controls gone while held.
 				if (!onControl[id]) {
 					claims[id] = 0;
 					menuClaims[id] = false;
@@ -43,7 +43,6 @@ public class TouchLogic : MonoBehaviour {
 					Send ("AnaloguePressed");
 				}
 			}
-			bool free = !onControl[id] && claims[id] == 0 && !menuClaims[id];
 			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) {
 				// A weapon hears only the end of a touch that it could have aimed with.
 				if (rect != null || !onControl[id]) {
@@ -53,7 +52,7 @@ public class TouchLogic : MonoBehaviour {
 			} else {
 				if (t.phase == TouchPhase.Moved && claims[id] != 0)
 					Send ("AnalogueMoved");
-				if (free)
+				if (!onControl[id] && claims[id] == 0 && !menuClaims[id])
 					Send ("TouchedScreen");
 			}
 		}
@@ -72,4 +71,9 @@ public class TouchLogic : MonoBehaviour {
 	void Send (string message) {
 		gameObject.SendMessage (message, SendMessageOptions.DontRequireReceiver);
 	}
+}
+
+// Lets subclasses' TouchLogic.position read the instance field, TouchLogic.instance the static one ("Color Color" rule).
+public class TouchLogicBase : MonoBehaviour {
+	protected TouchLogic TouchLogic { get { return (TouchLogic)this; } }
 }

@@ -36,9 +36,12 @@ namespace UnityEngine
             SceneLoaded?.Invoke(name);
         }
 
-        /// <summary>Marks an object built in code as a prefab: an asset outside the world, copied by Instantiate.</summary>
-        public static GameObject Prefab(GameObject g)
+        /// <summary>Builds a prefab in code: an asset outside the world, never woken, copied by Instantiate.</summary>
+        public static GameObject Prefab(Func<GameObject> build)
         {
+            GameObject g;
+            suspended++;
+            try { g = build(); } finally { suspended--; }
             foreach (Transform t in g.GetComponentsInChildren<Transform>(true)) { t.gameObject.isAsset = true; t.gameObject.keep = true; world.Remove(t.gameObject); }
             return g;
         }
@@ -48,7 +51,7 @@ namespace UnityEngine
             foreach (GameObject g in world.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
             world.Clear(); doomed.Clear(); pendingStart.Clear(); pendingScene = null; fixedAccumulator = 0;
             Time.time = 0; Time.deltaTime = 0; ActiveScene = null; SceneLoaded = null;
-            PlayerPrefs.DeleteAll(); Input.Clear(); Resources.Clear(); Application.Clear();
+            PlayerPrefs.DeleteAll(); Input.Clear(); Networking.NetworkManager.Shutdown(); Resources.Clear(); Application.Clear();
         }
 
         /// <summary>One frame: Start, fixed steps with physics, Update, coroutines, LateUpdate, end-of-frame work.</summary>

@@ -24,7 +24,7 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) { bool x = Dead(a), y = Dead(b); return x || y ? x && y : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !Dead(o); }
-        public override bool Equals(object o) { return o is Object ob ? this == ob : o == null && Dead(this); }
+        public override bool Equals(object o) { return ReferenceEquals(this, o) || o == null && Dead(this); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
         public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, null); }

@@ -167,5 +167,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         protected internal override void OnCloned(Component source) { parameters = new Dictionary<string, object>(parameters); }
+        public override string ToString() { return string.Join(", ", parameters.OrderBy(p => p.Key).Select(p => p.Key + "=" + p.Value)); }
     }
 }

@@ -65,7 +65,7 @@ namespace UnityEngine
             }
             set { this = Euler(value); }
         }
-        static float Wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a; }
+        static float Wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a + 0f; }  // + 0 turns -0 into 0
 
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
         {
