@@ -365,12 +365,12 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                         // mytrans.right points the other way while the force is read, then the
                         // same turn is made again on the next lines to restore it. Both calls must
                         // stay paired, or the gun keeps the flipped rotation into the next shot.
-                        mytrans.RotateAround(mytrans.right, Vector3.up, 180f);      // Rotate this for the component's right keep being right of our transform
+                        mytrans.RotateAround(mytrans.position, Vector3.up, 180f);      // Rotate this for the component's right keep being right of our transform
                         temp_bullet.transform.rotation = mytrans.rotation;          // make the bullet go to the dsired direction
                         temp_bullet.GetComponent<Rigidbody2D>().AddForce(mytrans.right * propulsionForce, ForceMode2D.Impulse);                   // Give it force right ahead with the art
                         // Second half-turn: two 180 degree turns about the same axis bring the
                         // rotation back to what it was before line 311.
-                        mytrans.RotateAround(mytrans.right, Vector3.up, 180f);
+                        mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
                         temp_bullet.transform.localScale = artscalecach;
                         if (temp_bullet.GetComponent<Bullet_Hit>() != null)   // Attribuit to our bullet it's owner
                         {
@@ -411,11 +411,11 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                                 // The same paired half-turn as above, done per pellet; the turn
                                 // back at the end of each pass means every pass starts from the
                                 // unflipped rotation.
-                                mytrans.RotateAround(mytrans.right, Vector3.up, 180f);
+                                mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
                                 temp_bullet2.transform.rotation = mytrans.rotation;
                                 temp_bullet2.GetComponent<Rigidbody2D>().AddForce(mytrans.right * propulsionForce, ForceMode2D.Impulse);                   // Give it force right ahead with the art
                                 temp_bullet2.GetComponent<Rigidbody2D>().AddForce(mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-                                mytrans.RotateAround(mytrans.right, Vector3.up, 180f);
+                                mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
                                 temp_bullet2.transform.localScale = artscalecach;
 
                                 if (temp_bullet2.GetComponent<Bullet_Hit>() != null)   // Attribuit to our bullet it's owner
@@ -457,10 +457,10 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                         GameObject temp_bullet = (GameObject)Instantiate(bullet, mytrans.TransformPoint(fordwardfromcenter, upfromcenter, 0), mytrans.rotation);     // Create the bullet
 
                         Destroy(temp_bullet, destroytime);
-                        mytrans.RotateAround(mytrans.right, Vector3.up, 180f);
+                        mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
                         temp_bullet.transform.rotation = mytrans.rotation;
                         temp_bullet.GetComponent<Rigidbody2D>().AddForce(-mytrans.right * propulsionForce, ForceMode2D.Impulse);                   // Give it force right ahead with the art
-                        mytrans.RotateAround(mytrans.right, Vector3.up, 180f);
+                        mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
                         temp_bullet.transform.localScale = artscalecach;
                         if (temp_bullet.GetComponent<Bullet_Hit>() != null)   // Attribuit to our bullet it's owner
                         {
@@ -499,12 +499,12 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
 
                                 Destroy(temp_bullet2, destroytime);
 
-                                mytrans.RotateAround(mytrans.right, Vector3.up, 180f);
+                                mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
                                 temp_bullet2.transform.rotation = mytrans.rotation;
 
                                 temp_bullet2.GetComponent<Rigidbody2D>().AddForce(-mytrans.right * propulsionForce, ForceMode2D.Impulse);                   // Give it force right ahead with the art
                                 temp_bullet2.GetComponent<Rigidbody2D>().AddForce(mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-                                mytrans.RotateAround(mytrans.right, Vector3.up, 180f);
+                                mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
 
                                 temp_bullet2.transform.localScale = artscalecach;
                                 if (temp_bullet2.GetComponent<Bullet_Hit>() != null)   // Attribuit to our bullet it's owner

@@ -260,12 +260,12 @@ public class ShootBullet : TouchLogic {
 						// The gun is turned 180 degrees about y just long enough to give the
 						// bullet the flipped rotation and direction, then turned back, so the gun
 						// ends where it started.
-						mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+						mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 						Bullet.transform.rotation = mytrans.rotation;
 						Bullet.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 						// This second turn must stay paired with the first; removing either leaves
 						// the gun facing backwards.
-						mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+						mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 						Bullet.transform.localScale = artscalecach;
 						if (Bullet.GetComponent<Bullet_Hit> () != null) {
 							Bullet.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -289,11 +289,11 @@ public class ShootBullet : TouchLogic {
 								Destroy (Bullet2, destroytime);
 								// The flip is repeated per pellet because each pellet reads the
 								// temporarily turned transform.
-								mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 								Bullet2.transform.rotation = mytrans.rotation;
 								Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 								Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-								mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 								Bullet2.transform.localScale = artscalecach;
 								if (Bullet2.GetComponent<Bullet_Hit> () != null) {
 									Bullet2.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -317,10 +317,10 @@ public class ShootBullet : TouchLogic {
 						// Same muzzle point as b, computed again from the unchanged transform.
 						Bullet = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 						Destroy (Bullet, destroytime);
-						mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+						mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 						Bullet.transform.rotation = mytrans.rotation;
 						Bullet.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
-						mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+						mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 						Bullet.transform.localScale = artscalecach;
 						if (Bullet.GetComponent<Bullet_Hit> () != null) {
 							Bullet.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -342,11 +342,11 @@ public class ShootBullet : TouchLogic {
 							for (int i = -1; i < 2; i += 2) {
 								GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
 								Destroy (Bullet2, destroytime);
-								mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 								Bullet2.transform.rotation = mytrans.rotation;
 								Bullet2.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 								Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-								mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 								Bullet2.transform.localScale = artscalecach;
 								if (Bullet2.GetComponent<Bullet_Hit> () != null) {
 									Bullet2.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -499,10 +499,10 @@ public class ShootBullet : TouchLogic {
 				if (artscalecach.x == 1f) {
 					Bullet = (GameObject)Instantiate (bullet, b, mytrans.rotation);
 					Destroy (Bullet, destroytime);
-					mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 					Bullet.transform.rotation = mytrans.rotation;
 					Bullet.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
-					mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 					Bullet.transform.localScale = artscalecach;
 					if (Bullet.GetComponent<Bullet_Hit> () != null) {
 						Bullet.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -524,11 +524,11 @@ public class ShootBullet : TouchLogic {
 						for (int i = -1; i < 2; i += 2) {
 							GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
 							Destroy (Bullet2, destroytime);
-							mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+							mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 							Bullet2.transform.rotation = mytrans.rotation;
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-							mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+							mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 							Bullet2.transform.localScale = artscalecach;
 							if (Bullet2.GetComponent<Bullet_Hit> () != null) {
 								Bullet2.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -551,10 +551,10 @@ public class ShootBullet : TouchLogic {
 				} else {
 					Bullet = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 					Destroy (Bullet, destroytime);
-					mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 					Bullet.transform.rotation = mytrans.rotation;
 					Bullet.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
-					mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 					Bullet.transform.localScale = artscalecach;
 					if (Bullet.GetComponent<Bullet_Hit> () != null) {
 						Bullet.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -576,11 +576,11 @@ public class ShootBullet : TouchLogic {
 						for (int i = -1; i < 2; i += 2) {
 							GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
 							Destroy (Bullet2, destroytime);
-							mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+							mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 							Bullet2.transform.rotation = mytrans.rotation;
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-							mytrans.RotateAround (mytrans.right, new Vector3 (0f, 1f, 0f), 180f);
+							mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 							Bullet2.transform.localScale = artscalecach;
 							if (Bullet2.GetComponent<Bullet_Hit> () != null) {
 								Bullet2.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;

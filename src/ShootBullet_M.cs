@@ -395,11 +395,11 @@ public class ShootBullet_M : TouchLogic{
 						a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 						// mytrans is turned and turned back around each pellet, but the impulses
 						// in this loop follow b's axes.
-						mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+						mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 						a.transform.rotation = ang;
 						a.GetComponent<Rigidbody2D> ().AddForce (-b.transform.right * propulsionForce, ForceMode2D.Impulse);
 						a.GetComponent<Rigidbody2D> ().AddForce (b.transform.up * i * shortgunSpread, ForceMode2D.Impulse);
-						mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+						mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 						a.transform.localScale = artscalecach;
 						if (a.GetComponent<Bullet_Hit> () != null) {
 							a.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -671,14 +671,14 @@ public class ShootBullet_M : TouchLogic{
 								// the network is also taken while mytrans is still turned. Moving
 								// the transmit after the second turn would send the resting
 								// rotation instead.
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
 								b.transform.rotation = mytrans.rotation;
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);
 								b.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 								// A second 180° turn about world Y makes a full 360°, so mytrans's
 								// rotation is back where it was. The bullet already holds the
 								// turned copy and has its impulse.
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 								b.transform.localScale = artscalecach;
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -707,11 +707,11 @@ public class ShootBullet_M : TouchLogic{
 										GameObject a = (GameObject)Instantiate (bullet, spawnPoint, mytrans.rotation);
 										Destroy (a, destroytime);
 										a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.rotation = mytrans.rotation;
 										a.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 										a.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.localScale = artscalecach;
 										if (a.GetComponent<Bullet_Hit> () != null) {
 											a.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -741,13 +741,13 @@ public class ShootBullet_M : TouchLogic{
 								} else if (b.GetComponent<Grenade_hit_and_blast> () != null) {
 									b.GetComponent<Grenade_hit_and_blast> ().person_no = p_cont.personal_no;
 								}
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
 								b.transform.rotation = mytrans.rotation;
 								// The rotation passed here is the turned one, read between the two
 								// RotateAround calls.
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);//transmit before object destroyed
 								b.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 								b.transform.localScale = artscalecach;
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -773,11 +773,11 @@ public class ShootBullet_M : TouchLogic{
 										GameObject a = (GameObject)Instantiate (bullet, spawnPoint, mytrans.rotation);
 										Destroy (a, destroytime);
 										a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.rotation = mytrans.rotation;
 										a.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 										a.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.localScale = artscalecach;
 										if (a.GetComponent<Bullet_Hit> () != null) {
 											a.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -983,11 +983,11 @@ public class ShootBullet_M : TouchLogic{
 								}
 								// Same order as the touch path: turn, copy into the bullet,
 								// transmit the turned rotation, push, then turn back.
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
 								b.transform.rotation = mytrans.rotation;
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);
 								b.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 								b.transform.localScale = artscalecach;
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -1017,11 +1017,11 @@ public class ShootBullet_M : TouchLogic{
 										} else if (a.GetComponent<Grenade_hit_and_blast> () != null) {
 											a.GetComponent<Grenade_hit_and_blast> ().person_no = p_cont.personal_no;
 										}
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.rotation = mytrans.rotation;
 										a.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 										a.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.localScale = artscalecach;
 										if (a.GetComponent<Bullet_Hit> () != null) {
 											a.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -1053,11 +1053,11 @@ public class ShootBullet_M : TouchLogic{
 								}
 								// The bullet, the transmitted rotation and the impulse all come
 								// from the turned state. Each must stay between the two turns.
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);// so that bullet faces right direction
 								b.transform.rotation = mytrans.rotation;
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);//transmit before object destroyed
 								b.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
-								mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+								mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 								b.transform.localScale = artscalecach;
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;
@@ -1087,11 +1087,11 @@ public class ShootBullet_M : TouchLogic{
 										} else if (a.GetComponent<Grenade_hit_and_blast> () != null) {
 											a.GetComponent<Grenade_hit_and_blast> ().person_no = p_cont.personal_no;
 										}
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.rotation = mytrans.rotation;
 										a.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 										a.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
-										mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180f);
+										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
 										a.transform.localScale = artscalecach;
 										if (a.GetComponent<Bullet_Hit> () != null) {
 											a.GetComponent<Bullet_Hit> ().Player = transform.parent.transform.parent.gameObject.name;

@@ -68,7 +68,7 @@ public class SwordHit : MonoBehaviour {
 				// The blade is rotated 180 degrees about world up through its own position for the
 				// cast, then rotated back, so its visible rotation is the same once the frame
 				// ends.
-				mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+				mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 				if (Physics2D.Raycast(ori, mytrans.right, width*0.8f, canhurt)) {
 					RaycastHit2D[] hit = Physics2D.RaycastAll (ori, mytrans.right, width * 0.8f, canhurt);
 					for (int i = 0; i < hit.Length; i++) {
@@ -77,10 +77,10 @@ public class SwordHit : MonoBehaviour {
 						}
 					}
 				}
-				mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+				mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 			} else {//char facing left aiming left
 				Vector2 ori = mytrans.position;
-				mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+				mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 				if (Physics2D.Raycast(ori, -mytrans.right, width*0.8f, canhurt)) {
 					RaycastHit2D[] hit = Physics2D.RaycastAll (ori, -mytrans.right, width * 0.8f, canhurt);
 					for (int i = 0; i < hit.Length; i++) {
@@ -89,7 +89,7 @@ public class SwordHit : MonoBehaviour {
 						}
 					}
 				}
-				mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+				mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 			} 
 
 		}

@@ -58,7 +58,7 @@ public class SwordHit_E : MonoBehaviour {
 					Vector2 ori = mytrans.position;
 					// Temporary flip for the cast; the matching rotation after the block undoes
 					// it.
-					mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 					if (Physics2D.Raycast(ori, mytrans.right, width*0.8f, canhurt)) {
 						RaycastHit2D[] hit = Physics2D.RaycastAll (ori, mytrans.right, width * 0.8f, canhurt);
 						for (int i = 0; i < hit.Length; i++) {
@@ -67,10 +67,10 @@ public class SwordHit_E : MonoBehaviour {
 							}
 						}
 					}
-					mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 				} else {//char facing left aiming left
 					Vector2 ori = mytrans.position;
-					mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 					if (Physics2D.Raycast(ori, -mytrans.right, width*0.8f, canhurt)) {
 						RaycastHit2D[] hit = Physics2D.RaycastAll (ori, -mytrans.right, width * 0.8f, canhurt);
 						for (int i = 0; i < hit.Length; i++) {
@@ -79,7 +79,7 @@ public class SwordHit_E : MonoBehaviour {
 							}
 						}
 					}
-					mytrans.RotateAround (mytrans.right, new Vector3 (0, 1, 0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180);
 				} 
 
 			}

@@ -45,7 +45,7 @@ public class SwordMove : TouchLogic {
 				}
 				Vector3 position, direction;
 				Quaternion newPosition;
-				Ray ray = Camera.main.ScreenPointToRay (this.position);
+				Ray ray = Camera.main.ScreenPointToRay (TouchLogic.position);
 				position = ray.origin;
 				position.z = 0;
 				direction = position - mytrans.position;
@@ -53,7 +53,7 @@ public class SwordMove : TouchLogic {
 				newPosition = Quaternion.LookRotation (direction);
 				// Aim on the side of the screen opposite the character's facing flips the blade (x
 				// scale -1).
-				if ((this.position.x > halfscreenwidth && myanim.artscalecach.x == -1) ||(this.position.x < halfscreenwidth && myanim.artscalecach.x == 1)) {
+				if ((TouchLogic.position.x > halfscreenwidth && myanim.artscalecach.x == -1) ||(TouchLogic.position.x < halfscreenwidth && myanim.artscalecach.x == 1)) {
 					artscalecach.x = -1;
 					mytrans.localScale = artscalecach;
 					// Only the z part of the look rotation is kept, turning it into an angle in

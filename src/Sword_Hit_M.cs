@@ -97,7 +97,7 @@ public class Sword_Hit_M : MonoBehaviour {
 			Vector2 pos=mytrans.position;
 			// The blade is turned 180 degrees about the Y axis to flip its right vector for the
 			// cast, then turned back after it.
-			mytrans.RotateAround(mytrans.right,new Vector3(0,1, 0),180);
+			mytrans.RotateAround(mytrans.position,new Vector3(0,1, 0),180);
 			if(Physics2D.Raycast(pos, mytrans.right, width*0.8f, canhurt))
 			{
 				RaycastHit2D[] hitall=Physics2D.RaycastAll(pos, mytrans.right, width*0.8f, canhurt);
@@ -117,11 +117,11 @@ public class Sword_Hit_M : MonoBehaviour {
 			}
 			// This second half turn restores the blade; dropping it would leave it flipped for the
 			// next frame.
-			mytrans.RotateAround(mytrans.right,new Vector3(0,1, 0),180);
+			mytrans.RotateAround(mytrans.position,new Vector3(0,1, 0),180);
 		}else
 		{
 			Vector2 pos=mytrans.position;
-			mytrans.RotateAround(mytrans.right,new Vector3(0,1, 0),180);
+			mytrans.RotateAround(mytrans.position,new Vector3(0,1, 0),180);
 			if(Physics2D.Raycast(pos, -mytrans.right, width*0.8f, canhurt))
 			{
 				RaycastHit2D[] hitall=Physics2D.RaycastAll(pos, -mytrans.right, width*0.8f, canhurt);
@@ -139,7 +139,7 @@ public class Sword_Hit_M : MonoBehaviour {
 					}
 				}
 			}
-			mytrans.RotateAround(mytrans.right,new Vector3(0,1, 0),180);
+			mytrans.RotateAround(mytrans.position,new Vector3(0,1, 0),180);
 		}
 		
 	}

@@ -385,11 +385,11 @@ public class Throw_Perks : TouchLogic
 						// Temporarily turns the control 180 degrees so the sent and applied
 						// rotation face the opposite side, then turns it back; the two turns must
 						// stay paired.
-						mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+						mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 						bulletClone.transform.rotation = mytrans.rotation;
 						player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
 						bulletClone.GetComponent<Rigidbody2D> ().AddForce ((mytrans.right * propulsionForce),ForceMode2D.Impulse);
-						mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+						mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 						bulletClone.transform.localScale = artscalecach;
 
 					} else {
@@ -404,11 +404,11 @@ public class Throw_Perks : TouchLogic
 							{
 								bulletClone.GetComponent<mine>().person_no = p_cont.personal_no;
 							}
-						mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+						mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 						bulletClone.transform.rotation = mytrans.rotation;
 						player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
 						bulletClone.GetComponent<Rigidbody2D> ().AddForce ((-mytrans.right * propulsionForce),ForceMode2D.Impulse);
-						mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+						mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 						bulletClone.transform.localScale = artscalecach;
 
 					}
@@ -477,11 +477,11 @@ public class Throw_Perks : TouchLogic
 						{
 							bulletClone.GetComponent<mine>().person_no = p_cont.personal_no;
 						}
-					mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 					bulletClone.transform.rotation = mytrans.rotation;
 					player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
 					bulletClone.GetComponent<Rigidbody2D> ().AddForce ((mytrans.right * propulsionForce),ForceMode2D.Impulse);
-					mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 					bulletClone.transform.localScale = artscalecach;
 
 				} else {
@@ -496,11 +496,11 @@ public class Throw_Perks : TouchLogic
 						{
 							bulletClone.GetComponent<mine>().person_no = p_cont.personal_no;
 						}
-					mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 					bulletClone.transform.rotation = mytrans.rotation;
 					player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
 					bulletClone.GetComponent<Rigidbody2D> ().AddForce ((-mytrans.right * propulsionForce),ForceMode2D.Impulse);
-					mytrans.RotateAround (mytrans.right, new Vector3(0,1,0), 180);
+					mytrans.RotateAround (mytrans.position, new Vector3(0,1,0), 180);
 					bulletClone.transform.localScale = artscalecach;
 				}
 			

@@ -5,10 +5,10 @@ using UnityEngine;
 /// messages. UI controls (a RectTransform) are pressed on their rectangle; other controls (the
 /// player's weapons) get the touches that began on no control and that no control claims.
 /// </summary>
-public class TouchLogic : TouchLogicBase {
+public class TouchLogic : MonoBehaviour {
 	public static TouchLogic instance;
-	// The touch being delivered: position, this.position and TouchLogic.position all read it.
-	public Vector2 position;
+	// The position of the touch being delivered.
+	public static Vector2 position;
 	public static bool inImageAnlogue;
 	public int currentTouch;
 
@@ -71,9 +71,4 @@ public class TouchLogic : TouchLogicBase {
 	void Send (string message) {
 		gameObject.SendMessage (message, SendMessageOptions.DontRequireReceiver);
 	}
-}
-
-// Lets subclasses' TouchLogic.position read the instance field, TouchLogic.instance the static one ("Color Color" rule).
-public class TouchLogicBase : MonoBehaviour {
-	protected TouchLogic TouchLogic { get { return (TouchLogic)this; } }
 }

@@ -17,7 +17,8 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        float m_Fill = 1f;
+        public float fillAmount { get { return m_Fill; } set { m_Fill = Mathf.Clamp01(value); } }
     }
 
     public class Slider : MonoBehaviour
