@@ -51,7 +51,15 @@ public static class Program
         throw new ArgumentException("no object at " + path);
     }
 
-    static Vector2 Centre(GameObject g) { Vector3 p = g.transform.position; return new Vector2(p.x, p.y); }
+    /// <summary>The centre of an object's screen rectangle (its position is the rectangle's pivot).</summary>
+    public static Vector2 Centre(GameObject g)
+    {
+        Vector3 p = g.transform.position;
+        var r = g.transform as RectTransform;
+        Vector2 c = new Vector2(p.x, p.y);
+        if (r != null) { Vector3 s = r.lossyScale; c += new Vector2((0.5f - r.pivot.x) * r.sizeDelta.x * s.x, (0.5f - r.pivot.y) * r.sizeDelta.y * s.y); }
+        return c;
+    }
 
     /// <summary>Plays one command line and returns what it prints.</summary>
     public static string Run(string line)
@@ -100,12 +108,22 @@ public static class Program
         foreach (Component c in g.GetComponents<Component>())
         {
             var fields = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
-                .Where(f => f.DeclaringType.Assembly != typeof(Component).Assembly || c.GetType().Assembly == typeof(Component).Assembly)
-                .Select(f => f.Name + "=" + Value(f.GetValue(c)));
+                .Select(f => f.Name + "=" + Value(f.GetValue(c)))
+                .Concat(c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                    .Where(q => q.CanRead && q.GetIndexParameters().Length == 0 && IsOwn(q))
+                    .Select(q => q.Name + "=" + Value(q.GetValue(c))));
             string extra = c is Animator a ? " " + a : c is Behaviour b && !b.enabled ? " (disabled)" : "";
             lines.Add("  " + c.GetType().Name + extra + ": " + string.Join(", ", fields));
         }
         return string.Join("\n", lines);
+    }
+
+    // A property of the component's own class (fillAmount, value, isPlaying), not the engine's common ones.
+    static bool IsOwn(PropertyInfo q)
+    {
+        Type d = q.DeclaringType;
+        return d != typeof(UnityEngine.Object) && d != typeof(Component) && d != typeof(Behaviour) && d != typeof(MonoBehaviour) && d != typeof(Transform)
+            && d.Assembly == typeof(Component).Assembly;
     }
 
     static string Value(object v)

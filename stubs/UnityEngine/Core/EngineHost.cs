@@ -98,7 +98,7 @@ namespace UnityEngine
             {
                 Behaviour b = pendingStart[0];
                 pendingStart.RemoveAt(0);
-                if (b.isOn && !b.started) { b.started = true; Call(b, "Start", null); }
+                if (b.isOn && !b.started && !b.destroyed) { b.started = true; Call(b, "Start", null); }
             }
         }
 
@@ -114,7 +114,7 @@ namespace UnityEngine
         {
             Behaviour b = c as Behaviour;
             GameObject g = c.gameObject;
-            if (b == null || suspended > 0 || g.isAsset) return;
+            if ((object)b == null || suspended > 0 || g.isAsset) return;
             bool active = g.activeInHierarchy && !b.destroyed;
             if (active && !b.awoken) { b.awoken = true; Call(b, "Awake", null); }
             bool on = active && b.enabled && !b.destroyed && g.activeInHierarchy;
