@@ -16,7 +16,7 @@ public static class StageScene
         // Camera: "MainCamera", follows "Player", scrolls the background layers, plays the music.
         GameObject cam = B.Obj("Main Camera", null, typeof(Camera), typeof(AudioSource), typeof(SetVolumeMusic));
         cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0f, 2f, -10f);
+        cam.transform.position = new Vector3(0f, 1f, -10f);
         B.Add<Camera2DFollow>(cam, f => { f.lookAheadFactor = 3f; f.lookAheadReturnSpeed = 0.5f; f.lookAheadMoveThreshold = 0.1f; });
         cam.GetComponent<AudioSource>().loop = true;
         B.Obj("Sound", cam, typeof(AudioSource), typeof(SetVolumeSound));
@@ -26,22 +26,22 @@ public static class StageScene
         B.Obj("Snow", bg, typeof(Destroy_If_Not_Snowy));
         B.Add<ParallexScrolling>(cam, p => { p.background = layers; p.smooting_factor = 10f; });
 
-        // The level: floor and platforms on the floor layer (ground checks, line of sight, pickups).
+        // The level: floor (top at y -1, so a body spawned at the origin stands on it) and platforms on the floor layer.
         GameObject level = B.Obj("Level");
-        Solid("Ground", level, 0f, -1f, 44f, 2f, Floor, false, "Untagged");
-        Solid("Platform Left", level, -7f, 3.25f, 8f, 0.5f, Floor, false, "Untagged");
-        Solid("Platform Right", level, 7f, 3.25f, 8f, 0.5f, Floor, false, "Untagged");
-        Solid("Platform Top", level, 0f, 6.25f, 6f, 0.5f, Floor, false, "Untagged");
+        Solid("Ground", level, 0f, -2f, 44f, 2f, Floor, false, "Untagged");
+        Solid("Platform Left", level, -7f, 2.25f, 8f, 0.5f, Floor, false, "Untagged");
+        Solid("Platform Right", level, 7f, 2.25f, 8f, 0.5f, Floor, false, "Untagged");
+        Solid("Platform Top", level, 0f, 5.25f, 6f, 0.5f, Floor, false, "Untagged");
         // Enemy_Movement_AI's zones: climb (layer 12, tag "Up") and drop (layer 13, tag "Down") triggers; gone in MP.
         GameObject ai = B.Obj("Enemy AI Colliders", null, typeof(DestroyEnemyAIColliders));
-        Solid("Up_Right", ai, -12f, 2.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Up_Left", ai, -2f, 2.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Up_Right", ai, 2f, 2.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Up_Left", ai, 12f, 2.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Down", ai, -11.5f, 4.5f, 1f, 2f, CanDown, true, "Down");
-        Solid("Down", ai, -2.5f, 4.5f, 1f, 2f, CanDown, true, "Down");
-        Solid("Down", ai, 2.5f, 4.5f, 1f, 2f, CanDown, true, "Down");
-        Solid("Down", ai, 11.5f, 4.5f, 1f, 2f, CanDown, true, "Down");
+        Solid("Up_Right", ai, -12f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
+        Solid("Up_Left", ai, -2f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
+        Solid("Up_Right", ai, 2f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
+        Solid("Up_Left", ai, 12f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
+        Solid("Down", ai, -11.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
+        Solid("Down", ai, -2.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
+        Solid("Down", ai, 2.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
+        Solid("Down", ai, 11.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
 
         // "Ui": its Animator's parameters show the panels (ShowWhen stands in for the animations).
         GameObject ui = B.Ui("Ui", null, 640, 360, 1280, 720, typeof(Animator), typeof(Game_Back_Button));
@@ -54,8 +54,8 @@ public static class StageScene
         Label("PlayerScore", result, 640, 540, "");
         Label("EnemyScore", result, 640, 490, "");
         Label("Score", result, 640, 440, "");
-        GameObject toMenu = Button("Main_Menu", result, 520, 300, 200, 80, typeof(Main_Menu));
-        GameObject replay = Button("Replay", result, 760, 300, 200, 80, typeof(Replay));
+        GameObject toMenu = Button("Main_Menu", result, 520, 220, 200, 80, typeof(Main_Menu));
+        GameObject replay = Button("Replay", result, 760, 220, 200, 80, typeof(Replay));
         GameObject resultM = B.Ui("Result_M", canvas, 640, 400, 700, 560, typeof(DeleteNotMultiplayer));
         GameObject content = B.Ui("List-Content", B.Ui("List", resultM, 640, 420, 600, 460), 640, 420, 600, 460);
         for (int i = 1; i <= 10; i++) Label("Player-" + i, content, 640, 630 - 42 * i, "");
@@ -94,7 +94,7 @@ public static class StageScene
         // "Stage" (tag and name): spawn points, then Stage_Manager (spawns the SP player and enemies in Awake) and Game_Manager.
         GameObject stage = B.Obj("Stage");
         stage.tag = "Stage";
-        float[,] spots = { { -14f, 0f }, { -6f, 0f }, { 6f, 0f }, { 14f, 0f }, { -7f, 3.5f }, { 7f, 3.5f } };
+        float[,] spots = { { -14f, -1f }, { -6f, -1f }, { 6f, -1f }, { 14f, -1f }, { -7f, 2.5f }, { 7f, 2.5f } };
         var points = new Transform[spots.GetLength(0)];
         for (int i = 0; i < points.Length; i++) points[i] = B.At(B.Obj("Spawn Point " + (i + 1), stage), spots[i, 0], spots[i, 1] + SpawnHeight).transform;
         B.Add<Stage_Manager>(stage, s =>
@@ -142,7 +142,7 @@ public static class StageScene
     {
         GameObject s = B.Ui(name, parent, x, y, 180, 180, typeof(Image), control);
         ((RectTransform)s.transform).pivot = new Vector2(1f, 0f);
-        B.Ui("Knob", s, x - 90, y + 90, 60, 60, typeof(Image));
+        B.Ui("Knob", s, x, y, 60, 60, typeof(Image));   // at rest its anchoredPosition is zero
     }
 
     static void Perk<T>(GameObject gui, int n, float y, Action<T, GameObject> link) where T : Component
@@ -157,8 +157,8 @@ public static class StageScene
     static GameObject Loading(string name, GameObject canvas, Type loader)
     {
         GameObject g = B.Ui(name, canvas, 640, 360, 1280, 720, typeof(Image), loader);
-        B.Ui("Loading_Screen_Bg", g, 640, 200, 800, 30, typeof(Image), typeof(Loading_Screen_Bg));
-        Label("Loading_Screen_text", g, 640, 260, "").gameObject.AddComponent<Loading_Screen_text>();
+        B.Ui("Loading_Screen_Bg", g, 640, 200, 800, 30, typeof(Image), typeof(Loading_Screen_Bg)).GetComponent<Image>().fillAmount = 0f;
+        Label("Loading_Screen_text", g, 640, 260, "Loading - 0%").gameObject.AddComponent<Loading_Screen_text>();
         return g;
     }
 }
