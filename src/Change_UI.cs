@@ -25,6 +25,7 @@ public class Change_UI : TouchLogic
     {
         if (currentTouch == thisfingerid && isPressed)
         {
+            int screen = ui_index;
             // On the main menu, screen 1 stores SorM 0 and screen 9 stores SorM 1; other indices
             // leave SorM alone.
             if (mainMenu)
@@ -46,18 +47,16 @@ public class Change_UI : TouchLogic
                 {
                     if (PlayerPrefs.GetInt("SorM", 0) == 0)
                     {
-                        // This overwrites the field, so after a multiplayer press it stays 9 for
-                        // later presses even in single-player.
-                        ui_index = 1;
+                        screen = 1;
                     }
                     else
                     {
-                        ui_index = 9;
+                        screen = 9;
                     }
                 }
             }
             isPressed = false;
-            GetComponentInParent<Animator>().SetInteger("UI", ui_index);
+            GetComponentInParent<Animator>().SetInteger("UI", screen);
 
             instance.myTouch[(thisfingerid)] = false;
 
