@@ -68,6 +68,7 @@ public static class Program
         if (w.Length == 0) return "";
         string rest = w.Length > 1 ? w[1] : "";
         string[] xy = rest.Split(' ');
+        if (w[0] == "click" || w[0] == "slide" || w[0] == "type") EngineHost.RunStarts();   // a screen shown last frame has started before its UI gets events
         switch (w[0])
         {
             case "scene": EngineHost.LoadScene(rest); EngineHost.Frame(); return "scene " + rest;

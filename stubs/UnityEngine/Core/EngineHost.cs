@@ -92,7 +92,8 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in Live<MonoBehaviour>().ToList()) if (mb.isOn && mb.started) Call(mb, message, null);
         }
-        static void RunStarts()
+        /// <summary>Host control: the Start of behaviours woken since the last frame, which the engine runs before it delivers UI events.</summary>
+        public static void RunStarts()
         {
             while (pendingStart.Count > 0)
             {
