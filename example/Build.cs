@@ -46,7 +46,8 @@ public static class Build
     public static void OnClick(GameObject button, UnityAction action) { (button.GetComponent<Button>() ?? button.AddComponent<Button>()).onClick.AddListener(action); }
 }
 
-/// <summary>Stands in for the game's animation assets: shows its targets while an Animator parameter has a value.</summary>
+/// <summary>Stands in for the game's animation assets: when an Animator parameter changes (and at start) it shows its
+/// targets if the parameter has its value, else hides them; a script may hide or show a target in between.</summary>
 public class ShowWhen : MonoBehaviour
 {
     public Animator animator;
@@ -54,6 +55,7 @@ public class ShowWhen : MonoBehaviour
     public int value = 1;
     public bool isBool;
     public GameObject[] targets = new GameObject[0];
+    int last = int.MinValue;
 
     public static ShowWhen On(Animator animator, string parameter, int value, bool isBool, params GameObject[] targets)
     {
@@ -68,6 +70,8 @@ public class ShowWhen : MonoBehaviour
     {
         if (animator == null) return;
         int current = isBool ? (animator.GetBool(parameter) ? 1 : 0) : animator.GetInteger(parameter);
+        if (current == last) return;
+        last = current;
         foreach (GameObject t in targets) if (t != null && t.activeSelf != (current == value)) t.SetActive(current == value);
     }
 }

@@ -60,9 +60,10 @@ public static class StageScene
         GameObject content = B.Ui("List-Content", B.Ui("List", resultM, 640, 420, 600, 460), 640, 420, 600, 460);
         for (int i = 1; i <= 10; i++) Label("Player-" + i, content, 640, 630 - 42 * i, "");
         GameObject toMenuM = Button("Main_Menu_M", resultM, 640, 120, 200, 80, typeof(Main_Menu_M));
-        // Weapon-select screen: "Weapon N" puts weapon N in use (6 is the sword).
+        // Weapon-select screen: "Weapon N" puts weapon N in use (6 is the sword); "Close" hides it and the controls.
         GameObject select = B.Ui("Weapon Select", canvas, 640, 380, 900, 200, typeof(Image));
         for (int i = 1; i <= 6; i++) { int n = i; Button("Weapon " + n, select, 220 + 120 * n, 380, 100, 100, typeof(Selected_Weapom_and_back_to_ui_control)).GetComponent<Selected_Weapom_and_back_to_ui_control>().weapon_index = n; }
+        Button("Close", select, 1040, 440, 80, 60, typeof(Weapon_Select_1));
         // Loading screens: enabling one starts its load.
         GameObject loadMenu = Loading("Load_Main_Menu", canvas, typeof(Load_Main_Menu));
         GameObject loadStage = Loading("Load_Stage", canvas, typeof(Load_Stage));
