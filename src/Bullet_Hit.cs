@@ -39,11 +39,11 @@ public class Bullet_Hit : MonoBehaviour {
 				Destroy (new_blood, 0.52f);
 				Transform T= col.transform.FindChild ("Player_Body");
 				if (T != null) {
-					T.GetComponent<Player_Health> ().Decrease_Health (decrease_amount);
 					if ( col.gameObject.GetComponent<Player_SyncController> () != null) {
-						// The shooter's number is recorded only after the damage is applied.
+						// The shooter's number is recorded before the damage, so a killing hit credits it.
 						col.gameObject.GetComponent<Player_SyncController> ().lastHit = person_no;
 					}
+					T.GetComponent<Player_Health> ().Decrease_Health (decrease_amount);
 				}
 				Destroy (gameObject);
 			} else {
