@@ -126,9 +126,6 @@ public class Player_SyncController : NetworkBehaviour
 		foreach (Player_SyncController c in Copies()) {
 			if (c.isLocalPlayer) continue;
 			c.isgrounded = g; c.iscrouching = cr; c.hinput = h;
-			// The copy's animator too, so its animatorController_M reads back the same posture.
-			animatorController_M a = c.GetComponentInChildren<animatorController_M>();
-			if (a != null && a.myanim != null) { a.updateisgrounded(g); a.updateiscrouching(cr); a.updatespeed(h); }
 		}
 	}
 

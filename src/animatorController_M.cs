@@ -29,17 +29,17 @@ public class animatorController_M : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Copies that are not local push animator state into the sync component. The local copy reads
-	/// its state from it.
+	/// The local copy pushes its animator state into the sync component. The other copies read
+	/// their state from it.
 	/// </summary>
 	void Update () {
 		//Sync posture
-		if(!player_syncController.isLocalPlayer){
+		if(player_syncController.isLocalPlayer){
 			player_syncController.Networkisgrounded = myanim.GetBool ("isgrounded");
 			player_syncController.Networkiscrouching = myanim.GetBool ("iscrouching");
 			player_syncController.Networkhinput = myanim.GetFloat ("speed");
 			player_syncController.TransmitUpdatePosture ();
-		}else if(player_syncController.isLocalPlayer){
+		}else if(!player_syncController.isLocalPlayer){
 			myanim.SetBool ("isgrounded",player_syncController.isgrounded);
 			myanim.SetBool ("iscrouching",player_syncController.iscrouching);
 			myanim.SetFloat ("speed",player_syncController.hinput);
