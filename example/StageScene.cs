@@ -109,7 +109,6 @@ public static class StageScene
         {
             // The host's player is spawned after the scene is built and named "Player" in its Start; Game_Manager's Start
             // looks it up, so it starts only after the spawn (this handler runs after the NetworkManager's).
-            gm.mode = PlayerPrefs.GetInt("mode_M", 0);   // the MP mode is the component's own setting
             gm.enabled = false;
             Action<string> late = null;
             late = s => { EngineHost.SceneLoaded -= late; if (gm) gm.enabled = true; };

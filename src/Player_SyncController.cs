@@ -33,8 +33,9 @@ public class Player_SyncController : NetworkBehaviour
 
 	void Awake()
 	{
-		// The host's choice; in this one process every copy lives on the host.
+		// The host's choice; in this one process every copy lives on the host. The stage's Game_Manager runs the same mode.
 		mode = PlayerPrefs.GetInt("mode_M", 0);
+		if (GM() != null) GM().mode = mode;
 	}
 
 	void Update()
