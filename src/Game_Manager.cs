@@ -102,6 +102,8 @@ public class Game_Manager : MonoBehaviour {
 			p_Sync=GameObject.Find("Player").GetComponent<Player_SyncController>();
 			server=p_Sync.isServer;
 			localpalyer=p_Sync.isLocalPlayer;
+			// The match clocks count from the stage's start, not from the game's.
+			initial_time=Time.time;
 			
 			// In networked rounds mode is never read from PlayerPrefs here, so it keeps the value
 			// set on the component.
