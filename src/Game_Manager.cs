@@ -404,7 +404,7 @@ public class Game_Manager : MonoBehaviour {
 			if(mode == 1)
 			{
 
-				if(PlayerPrefs.GetInt ("SorM", 0) == 2)
+				if(PlayerPrefs.GetInt ("SorM", 0) == 1)
 				{
 				
 					if(server)
