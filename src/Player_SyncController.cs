@@ -33,8 +33,9 @@ public class Player_SyncController : NetworkBehaviour
 
 	void Awake()
 	{
-		// The host's choice; in this one process every copy lives on the host.
+		// The host's choice; in this one process every copy lives on the host. The stage's Game_Manager runs the same mode.
 		mode = PlayerPrefs.GetInt("mode_M", 0);
+		if (GM() != null) GM().mode = mode;
 	}
 
 	void Update()
@@ -126,9 +127,6 @@ public class Player_SyncController : NetworkBehaviour
 		foreach (Player_SyncController c in Copies()) {
 			if (c.isLocalPlayer) continue;
 			c.isgrounded = g; c.iscrouching = cr; c.hinput = h;
-			// The copy's animator too, so its animatorController_M reads back the same posture.
-			animatorController_M a = c.GetComponentInChildren<animatorController_M>();
-			if (a != null && a.myanim != null) { a.updateisgrounded(g); a.updateiscrouching(cr); a.updatespeed(h); }
 		}
 	}
 
