@@ -188,10 +188,9 @@ public class Game_Manager : MonoBehaviour {
 			if(mode==0)
 			{
 				present_time=Time.time;
-				// Counts down from 1:45; for example, 50 seconds in gives m = 0 and s = 45 - 50 =
-				// -5, so the m < 0 branch in the end test matters.
-				int m= (int)((1)-((present_time-initial_time)/60));
-				int s= (int)(45-((present_time-initial_time)%60));
+				// Counts down from 1:45 (105 s); for example, 50 seconds in gives 0:55.
+				int m= (int)((105-(present_time-initial_time))/60);
+				int s= (int)((105-(present_time-initial_time))%60);
 				score.text=Player_p+"-"+m+":"+s.ToString("d2")+"-"+Enemy_p;
 				
 				if((m<=0&&s==0)||m<0)
