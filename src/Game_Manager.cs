@@ -322,8 +322,8 @@ public class Game_Manager : MonoBehaviour {
 							
 							// Counts down from 1:15; standing on the point for that long ends the
 							// round.
-							int m= (int)((1)-((present_time+0.0001)/60));
-							int s= (int)(15-(present_time%60));
+							int m= (int)((75-present_time)/60);
+							int s= (int)((75-present_time)%60);
 							score.text=m+":"+s.ToString("d2");
 							
 							if((m<=0&&s==0)||m<0)
@@ -561,8 +561,8 @@ public class Game_Manager : MonoBehaviour {
 		{
 			if(present_time!=-1)
 			{
-				int m= (int)((1)-((present_time+0.0001)/60));
-				int s= (int)(15-(present_time%60));
+				int m= (int)((75-present_time)/60);
+				int s= (int)((75-present_time)%60);
 				score.text=m+":"+s.ToString("d2");
 				
 				if((m<=0&&s==0)||m<0)

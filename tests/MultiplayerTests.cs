@@ -192,8 +192,8 @@ public class MultiplayerTests
     [Theory]
     [InlineData(0, 61, "0:59", false)]
     [InlineData(0, 119, "0:01", true)]
-    [InlineData(2, 5, "0:10", false)]
-    [InlineData(2, 15, "0:00", true)]
+    [InlineData(2, 5, "1:10", false)]
+    [InlineData(2, 75, "0:00", true)]
     [InlineData(3, 12, "0:18", false)]
     public void ClientsShowTheHostsClockAndTheResultsAtItsEnd(int mode, int seconds, string shown, bool over)
     {
@@ -252,11 +252,13 @@ public class MultiplayerTests
         Assert.Equal(new Vector3(-6f, 0f, 0f), point);
         Play.Then("press " + Gui + "Left_Button", "wait 0.55", "release " + Gui + "Left_Button", "wait 1.1");
         Assert.True(GM.onAccessPoint);
-        Assert.Equal("0:14", Text("Ui/Canvas/Score/Score"));
+        Assert.Equal("1:14", Text("Ui/Canvas/Score/Score"));
         Play.Then("press " + Gui + "Left_Button", "wait 0.3", "release " + Gui + "Left_Button", "wait 0.1");
         Assert.False(GM.onAccessPoint);
         Assert.Equal("", Text("Ui/Canvas/Score/Score"));
-        Play.Then("press " + Gui + "Right_Button", "wait 0.3", "release " + Gui + "Right_Button", "wait 15.1");
+        Play.Then("press " + Gui + "Right_Button", "wait 0.3", "release " + Gui + "Right_Button", "wait 74");
+        Assert.False(Ui.GetBool("Dead_M"));
+        Play.Then("wait 1.1");
         Assert.True(Ui.GetBool("Dead_M"));
     }
 
