@@ -40,8 +40,8 @@ namespace UnityEngine.SocialPlatforms
         public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
         public void ReportScore(long score, string board, Action<bool> callback) { Scores[board] = score; Answer(callback); }
         public void ReportProgress(string achievement, double progress, Action<bool> callback) { Progress[achievement] = progress; Answer(callback); }
-        public void ShowLeaderboardUI() { LeaderboardUIShown++; }
-        public void ShowAchievementsUI() { AchievementsUIShown++; }
+        public void ShowLeaderboardUI() { LeaderboardUIShown++; Debug.Log("[play games] leaderboards screen shown (placeholder)"); }
+        public void ShowAchievementsUI() { AchievementsUIShown++; Debug.Log("[play games] achievements screen shown (placeholder)"); }
         protected static void Answer(Action<bool> callback) { if (callback != null) callback(false); }
     }
 }
