@@ -82,6 +82,7 @@ public class Game_Manager : MonoBehaviour {
 			{
 				GameObject go=GameObject.Find("Player");
 				go.GetComponent<Animator>().SetInteger("Selected Weapon",6);
+				go.GetComponent<Weapon_Select_In_Player>().selected_Weapon=6;
 				go.transform.GetChild(0).GetComponent<Player_Health>().playerHealth=100;
 				
 				GameObject.Find("Ui/GUI user Controlls/Weapon_Select_Button").GetComponent<Weapn_Select_Screen>().enabled=false;

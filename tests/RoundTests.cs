@@ -146,6 +146,7 @@ public class RoundTests
         Player_Health p = Body("Player");
         Assert.Equal(health, p.playerHealth);
         Assert.Equal(weapon, Play.Get<Animator>("Player").GetInteger("Selected Weapon"));
+        Assert.Equal(weapon, Play.Get<Weapon_Select_In_Player>("Player").selected_Weapon);   // the aim stick aims this one
         Assert.Equal(mode != 2, Play.Get<Weapn_Select_Screen>("Ui/GUI user Controlls/Weapon_Select_Button").enabled);
         Assert.Equal(enemies, Enemies().Length);
         Assert.Equal(enemies, Play.Get<Stage_Manager>("Stage").enemy_no);
