@@ -130,7 +130,7 @@ public static class Program
     static string Value(object v)
     {
         if (v is UnityEngine.Object o) return o ? o.name : "null";
-        if (v is Array arr) return "[" + string.Join(", ", arr.Cast<object>().Select(Value)) + "]";
+        if (v is System.Collections.IEnumerable list && !(v is string)) return "[" + string.Join(", ", list.Cast<object>().Select(Value)) + "]";
         if (v is float fl) return fl.ToString("0.###", CultureInfo.InvariantCulture);
         return v == null ? "null" : v.ToString();
     }

@@ -36,7 +36,6 @@ namespace UnityEngine
             get { return enabledFlag; }
             set { if (enabledFlag == value) return; enabledFlag = value; EngineHost.Sync(this); }
         }
-        public bool isActiveAndEnabled { get { return isOn; } }
     }
 
     public class YieldInstruction { }
@@ -63,9 +62,6 @@ namespace UnityEngine
             EngineHost.StepCoroutine(this, c);
             return c;
         }
-        public void StopCoroutine(Coroutine c) { coroutines.Remove(c); }
-        public void StopAllCoroutines() { coroutines.Clear(); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }

@@ -32,7 +32,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
         /// <summary>Host control: every saved key and value, in key order.</summary>
         public static IEnumerable<KeyValuePair<string, object>> All() { return values.OrderBy(p => p.Key, StringComparer.Ordinal).ToList(); }
     }
@@ -52,9 +51,7 @@ namespace UnityEngine
     {
         static readonly List<Touch> live = new List<Touch>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        public static int touchCount { get { return live.Count; } }
         public static Touch[] touches { get { return live.ToArray(); } }
-        public static Touch GetTouch(int index) { return live[index]; }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
@@ -94,7 +91,6 @@ namespace UnityEngine
         static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         /// <summary>Host control: every address that OpenURL was asked to open.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
-        public static string loadedLevelName { get { return EngineHost.ActiveScene; } }
         public static void LoadLevel(string name) { EngineHost.pendingScene = name; }
         public static AsyncOperation LoadLevelAsync(string name)
         {

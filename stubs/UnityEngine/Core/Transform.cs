@@ -31,7 +31,6 @@ namespace UnityEngine
             set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
@@ -57,7 +56,6 @@ namespace UnityEngine
             rotation = q * rotation;
         }
         public void Rotate(Vector3 euler) { localRotation = localRot * Quaternion.Euler(euler); }
-        public void Translate(Vector3 t) { position += rotation * t; }
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
         public void SetParent(Transform p, bool worldPositionStays = true)
@@ -90,7 +88,6 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string path) { return Find(path); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 }

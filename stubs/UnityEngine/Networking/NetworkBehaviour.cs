@@ -12,7 +12,6 @@ namespace UnityEngine.Networking
         public bool isServer { get { return server; } }
         public bool isClient { get { return client; } }
         public bool isLocalPlayer { get { return localPlayer; } }
-        public bool hasAuthority { get { return localPlayer; } }
 
         // Host control: NetworkManager marks its spawned local player; tests mark other copies.
         public void SetNetworkRole(bool server, bool client, bool localPlayer) { this.server = server; this.client = client; this.localPlayer = localPlayer; }

@@ -33,7 +33,6 @@ namespace UnityEngine
     {
         const int DefaultRaycastLayers = ~(1 << 2);
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
-        static readonly HashSet<int> ignoredLayers = new HashSet<int>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = DefaultRaycastLayers)
@@ -93,13 +92,6 @@ namespace UnityEngine
             else { ignored.Remove((collider1, collider2)); ignored.Remove((collider2, collider1)); }
         }
 
-        // The project's layer collision matrix (a host setting): pairs on these layers never touch.
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            int k = System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2);
-            if (ignore) ignoredLayers.Add(k); else ignoredLayers.Remove(k);
-        }
-
         static IEnumerable<Collider2D> Live(int layerMask)
         {
             foreach (Collider2D c in EngineHost.AllComponents<Collider2D>())
@@ -130,8 +122,7 @@ namespace UnityEngine
                 {
                     if (rbs[i] == rbs[j] || lo[i].x > hi[j].x || lo[j].x > hi[i].x || lo[i].y > hi[j].y || lo[j].y > hi[i].y) continue;
                     Collider2D a = cs[i], b = cs[j];
-                    int la = a.gameObject.layer, lb = b.gameObject.layer;
-                    if (ignored.Contains((a, b)) || ignored.Contains((b, a)) || ignoredLayers.Contains(System.Math.Min(la, lb) * 32 + System.Math.Max(la, lb))) continue;
+                    if (ignored.Contains((a, b)) || ignored.Contains((b, a))) continue;
                     bool was = touching.Remove((a, b)) || touching.Remove((b, a));
                     now.Add((a, b));
                     if (a.isTrigger || b.isTrigger)

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float mass = 1f;
-        public float gravityScale = 1f;  // stored only: there is no gravity
         public RigidbodyConstraints2D constraints;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)

@@ -10,7 +10,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal List<Delegate> calls = new List<Delegate>();
-        public void RemoveAllListeners() { calls.Clear(); }
         // A copy with its own listener list (the same listeners), for Instantiate.
         internal T Clone<T>() where T : UnityEventBase
         {

@@ -1,11 +1,8 @@
 // Stand-in for the engine's audio and renderers (not the real engine): no sound or drawing; values are kept and bounds computed.
 namespace UnityEngine
 {
-    public class AudioClip : Object { }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
         public bool loop;
         // True from Play until Stop (clips have no length here).
