@@ -34,7 +34,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void CreateHostStartsAHostOn7777BackStopsItAndJoinAimsAtTheTypedAddress()
+    public void CreateHost_StartsOn7777_BackStopsIt_JoinAimsAtTheTypedAddress()
     {
         Play.From(Host());
         var m = NetworkManager.singleton;
@@ -55,7 +55,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void HudKeysStartOnlyWhileNothingRunsAndXStopsOnlyAHost()
+    public void HudKeys_StartOnlyWhileNothingRuns_XStopsOnlyAHost()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer", "key X", "key C");
         Assert.True(NetworkClient.active && !NetworkServer.active);
@@ -77,7 +77,7 @@ public class MultiplayerTests
 
     // The menus hold the manager that CreateHost and ClientConnect find; the older LAN screen had none, and FinalClientStart made it.
     [Fact]
-    public void FinalClientStartSpawnsAManagerWithTheSavedAddress()
+    public void FinalClientStart_SpawnsAManagerWithTheSavedAddress()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer", "tap Ui/Canvas/Multiplayer/Join", "type Ui/Canvas/Join/Address 127.0.0.1",
             "tap Ui/Canvas/Join/Done", "tap Ui/Canvas/Multiplayer/Lan");
@@ -91,7 +91,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void TheHostsPlayerIsNamedLinkedRegisteredAndMovesWithTheButtons()
+    public void HostsPlayer_IsNamedLinkedRegistered_AndMovesWithTheButtons()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer");
         PlayerPrefs.SetInt("Character", 2);
@@ -118,7 +118,7 @@ public class MultiplayerTests
 
     // The stand-in's client reaches no server: the test does the server's part, the online scene and then the client's own player.
     [Fact]
-    public void AJoinedClientsOwnPlayerLinksItselfInStartAndWaitsForTheHostsClock()
+    public void JoinedClientsPlayer_LinksItselfInStart_AndWaitsForTheHostsClock()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer", "tap Ui/Canvas/Multiplayer/Join", "type Ui/Canvas/Join/Address 127.0.0.1", "tap Ui/Canvas/Join/Join");
         System.Action<string> spawn = null;
@@ -138,7 +138,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void AnotherCopyMirrorsThePostureAndReplaysAimAndShots()
+    public void AnotherCopy_MirrorsThePosture_AndReplaysAimAndShots()
     {
         Play.From(Host());
         Player_SyncController copy = Other(true, 8f);
@@ -161,7 +161,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void AKillingBulletCountsADeathAndCreditsItsShooter()
+    public void KillingBullet_CountsADeath_AndCreditsItsShooter()
     {
         Play.From(Host());
         Player_SyncController two = Other(false, -3f);
@@ -178,7 +178,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void SwordHitsFromAnotherPlayerKillAndCreditIt()
+    public void SwordHitsFromAnotherPlayer_Kill_AndCreditIt()
     {
         Play.From(Host());
         Player_SyncController two = Other(false, -1f);
@@ -195,7 +195,7 @@ public class MultiplayerTests
     [InlineData(2, 5, "1:10", false)]
     [InlineData(2, 75, "0:00", true)]
     [InlineData(3, 12, "0:18", false)]
-    public void ClientsShowTheHostsClockAndTheResultsAtItsEnd(int mode, int seconds, string shown, bool over)
+    public void Clients_ShowTheHostsClock_AndTheResultsAtItsEnd(int mode, int seconds, string shown, bool over)
     {
         Play.From(Host(mode));
         Assert.Equal(mode, GM.mode);
@@ -206,7 +206,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void Mode0RunsTwoMinutesFromTheStagesStartThenListsThePlayersAndMainMenuMStops()
+    public void Mode0_RunsTwoMinutesFromTheStagesStart_ListsThePlayers_MainMenuMStops()
     {
         Play.From(new[] { "wait 30" }.Concat(Host(0)).ToArray());
         Play.Then("wait 61");
@@ -223,7 +223,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void Mode1GivesARegenerating100AndEndsWithTheLastPlayerStanding()
+    public void Mode1_GivesARegenerating100_EndsWithTheLastPlayerStanding()
     {
         Play.From(Host(1));
         Player_SyncController two = Other(false, -8f);
@@ -243,7 +243,7 @@ public class MultiplayerTests
 
     // Seed 3 puts the point on the ground at x -6, a walk left from the host's spawn at the origin.
     [Fact]
-    public void Mode2StandingOnThePointRunsTheCaptureClockAndLeavingClearsIt()
+    public void Mode2_StandingOnThePointRunsTheCaptureClock_LeavingClearsIt()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer");
         UnityEngine.Random.InitState(3);
@@ -263,7 +263,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void Mode3StartsWithTheSwordPlacesABlockEvery30sAndEndsAfterFive()
+    public void Mode3_StartsWithTheSword_PlacesABlockEvery30s_EndsAfterFive()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer");
         UnityEngine.Random.InitState(3);
@@ -285,7 +285,7 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void ChosenPerksFillTheSlotsAThrowableIsUsedOnceAndTheRestApply()
+    public void ChosenPerks_FillTheSlots_AThrowableIsUsedOnce_TheRestApply()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer", "tap Ui/Canvas/Multiplayer/Perks", "tap Ui/Canvas/Perks/Perk1", "tap Ui/Canvas/Perks/Perk5",
             "tap Ui/Canvas/Perks/Perk7", "tap Ui/Canvas/Perks/Perk13", "tap Ui/Canvas/Perks/Slot3", "tap Ui/Canvas/Perks/Perk15");
@@ -315,7 +315,7 @@ public class MultiplayerTests
     [InlineData(5, 14, 15, "12", 14)]
     [InlineData(12, 13, 15, "123", 12)]
     [InlineData(1, 2, 3, "", 0)]
-    public void PerkButtonsShowForTheThrowablesChosen(int p1, int p2, int p3, string shown, int first)
+    public void PerkButtons_ShowForTheThrowablesChosen(int p1, int p2, int p3, string shown, int first)
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer");
         PlayerPrefs.SetInt("Perks_1", p1); PlayerPrefs.SetInt("Perks_2", p2); PlayerPrefs.SetInt("Perks_3", p3);

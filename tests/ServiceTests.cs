@@ -44,7 +44,7 @@ public class ServiceTests
     [Theory]
     [InlineData(3, "Grenade(Clone)", 1)]
     [InlineData(5, "Bullet(Clone)", 3)]
-    public void Weapon_screen_selects_the_weapon_that_then_fires(int weapon, string shot, int shots)
+    public void WeaponScreen_SelectsTheWeaponThatThenFires(int weapon, string shot, int shots)
     {
         ToSpStage(1);
         Play.Then("tap " + Select + "Weapon " + weapon);   // the screen is closed: its buttons take no touch
@@ -68,7 +68,7 @@ public class ServiceTests
 
     // Job 19: the sword-only mode disables the weapon button.
     [Fact]
-    public void Sword_mode_keeps_the_weapon_screen_shut()
+    public void SwordMode_KeepsTheWeaponScreenShut()
     {
         ToSpStage(2);
         Play.Then("tap " + Gui + "Weapon_Select_Button");
@@ -81,7 +81,7 @@ public class ServiceTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void Perk_throwable_is_used_once_then_the_weapon_returns(bool twoPerks)
+    public void PerkThrowable_UsedOnce_ThenTheWeaponReturns(bool twoPerks)
     {
         ToMpStage(1, 13, 14, 2);
         Play.Then("tap " + Gui + "Weapon_Select_Button", "tap " + Select + "Weapon 2", "tap " + Gui + "Perk_1");
@@ -102,7 +102,7 @@ public class ServiceTests
 
     // Job 21: sign-in answers not signed in (red tint); the two menu buttons open their screens.
     [Fact]
-    public void Google_play_menu_opens_achievements_and_leaderboards()
+    public void GooglePlayMenu_OpensAchievementsAndLeaderboards()
     {
         Play.From();
         Assert.Same(Gpg, Social.Active);
@@ -118,7 +118,7 @@ public class ServiceTests
     // Job 21: the page button reports its achievement, opens the app link, then the web page a second later
     // unless the game was paused (the app opened) in between.
     [Fact]
-    public void Page_button_opens_the_app_then_the_web_page_unless_the_app_left()
+    public void PageButton_OpensTheApp_ThenTheWebPageUnlessTheAppLeft()
     {
         Play.From("tap Ui/Canvas/Main/GooglePlay");
         Gpg.Progress.Clear();
@@ -142,7 +142,7 @@ public class ServiceTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void Rifle_shots_step_every_rifle_achievement(bool mp)
+    public void RifleShots_StepEveryRifleAchievement(bool mp)
     {
         Gpg.Increments.Clear();
         if (mp) ToMpStage(1); else ToSpStage(1);
@@ -155,7 +155,7 @@ public class ServiceTests
     // Job 21: a SP mode 0 round that ends reports kills*100/(deaths+1) to the stages leaderboard; kills and
     // deaths each step their achievements.
     [Fact]
-    public void Timed_round_reports_its_score_to_the_stages_leaderboard()
+    public void TimedRound_ReportsItsScoreToTheStagesLeaderboard()
     {
         Gpg.Scores.Clear(); Gpg.Increments.Clear();
         ToSpStage(0);
@@ -175,7 +175,7 @@ public class ServiceTests
     [InlineData(1, "LEADERBOARD_KILLS_ID")]
     [InlineData(2, "LEADERBOARD_SECONDS_PLAYED_ID")]
     [InlineData(3, "LEADERBOARD_DEATHMATCH_WINS_ID")]
-    public void Round_ended_by_death_reports_to_its_leaderboard(int mode, string board)
+    public void RoundEndedByDeath_ReportsToItsLeaderboard(int mode, string board)
     {
         Gpg.Scores.Clear();
         ToSpStage(mode);
@@ -198,7 +198,7 @@ public class ServiceTests
     // Job 22: the stage start requests an interstitial (with the purchase handler), the round's end (a one-life
     // round lost) shows it once; no purchase completes by itself.
     [Fact]
-    public void Round_requests_an_interstitial_and_shows_it_at_its_end()
+    public void Round_RequestsAnInterstitial_AndShowsItAtItsEnd()
     {
         GoogleMobileAdsDemoScript.OutputMessage = null;
         InterstitialAd before = InterstitialAd.Last;
@@ -222,7 +222,7 @@ public class ServiceTests
     [InlineData("android.test.purchased", true)]
     [InlineData("android.test.canceled", false)]
     [InlineData("Android.Test.Purchased", false)]
-    public void Only_a_valid_sku_purchase_completes(string sku, bool finished)
+    public void Purchase_OnlyAValidSkuCompletes(string sku, bool finished)
     {
         ToSpStage(1);
         GoogleMobileAdsDemoScript.OutputMessage = null;
@@ -236,7 +236,7 @@ public class ServiceTests
     [InlineData(false, 7)]
     [InlineData(true, 7)]
     [InlineData(true, 3)]
-    public void Stage_keeps_only_the_objects_of_its_play_type(bool mp, int stage)
+    public void Stage_KeepsOnlyTheObjectsOfItsPlayType(bool mp, int stage)
     {
         if (mp) ToMpStage(stage); else ToSpStage(1, stage);
         Assert.Equal(mp && stage == 7, Exists("Background/Snow"));
@@ -247,7 +247,7 @@ public class ServiceTests
 
     // Job 23: the Google Play Manager goes along to the stage and back; the menus' new copy removes itself.
     [Fact]
-    public void Google_play_manager_stays_single_across_scenes()
+    public void GooglePlayManager_StaysSingleAcrossScenes()
     {
         Play.From();
         GameObject first = Play.Find("Google Play Manager");
