@@ -118,7 +118,7 @@ namespace UnityEngine
             if ((object)b == null || suspended > 0 || g.isAsset) return;
             bool active = g.activeInHierarchy && !b.destroyed;
             if (active && !b.awoken) { b.awoken = true; Call(b, "Awake", null); }
-            bool on = active && b.enabled && !b.destroyed && g.activeInHierarchy;
+            bool on = active && b.enabled;
             if (on == b.isOn) return;
             b.isOn = on;
             if (on) { Call(b, "OnEnable", null); if (!b.started) pendingStart.Add(b); }

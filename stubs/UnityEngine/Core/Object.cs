@@ -1,9 +1,5 @@
 // Stand-in for the engine's Object (not the real engine): names, deep-copy Instantiate, deferred Destroy, null-on-destroy.
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
