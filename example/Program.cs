@@ -84,7 +84,11 @@ public static class Program
             case "touch": Input.BeginTouch(ScreenFinger, new Vector2(F(xy[0]), F(xy[1]))); EngineHost.Frame(); return "touching";
             case "move": Input.MoveTouch(ScreenFinger, new Vector2(F(xy[0]), F(xy[1]))); EngineHost.Frame(); return "moved";
             case "lift": Input.EndTouch(ScreenFinger); EngineHost.Frame(); return "lifted";
-            case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); EngineHost.Frame(); return "key " + rest;
+            case "key":
+                int frames = xy.Length > 1 ? int.Parse(xy[1]) : 1;
+                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), xy[0]), frames);
+                for (int i = 0; i < frames; i++) EngineHost.Frame();
+                return "key " + rest;
             case "click": Find(rest).GetComponent<Button>().onClick.Invoke(); EngineHost.Frame(); return "clicked " + rest;
             case "slide":
                 int cut = rest.LastIndexOf(' ');

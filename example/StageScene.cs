@@ -101,7 +101,7 @@ public static class StageScene
         B.Add<Stage_Manager>(stage, s =>
         {
             s.E = Prefabs.Enemy; s.A_point = Prefabs.AccessPoint; s.W_point = Prefabs.WeaponBlock; s.SpawnPoints = points;
-            s.r = 0.35f; s.b = 0.6f; s.g = 0.85f; s.a = 1f;
+            s.r = 0.35f; s.g = 0.6f; s.b = 0.85f; s.a = 1f;
         });
         Game_Manager gm = stage.AddComponent<Game_Manager>();
         stage.AddComponent<GameManager_sync>();

@@ -11,9 +11,8 @@ public class Back_Button : MonoBehaviour {
     }
     void Update()
     {
-        // GetKey is true every frame the key is held, so the mapping can chain, e.g. 7 goes to 6
-        // and then to 0 while held.
-        if (Input.GetKey(KeyCode.Escape))
+        // One press is one step back, however many frames the key is held.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (anim.GetInteger("UI") == 1 || anim.GetInteger("UI") == 9 || anim.GetInteger("UI") == 6||anim.GetInteger("UI") == 8)
             {

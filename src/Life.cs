@@ -24,8 +24,8 @@ public class Life : MonoBehaviour {
 			} else {
 				img.fillAmount = val / 100;
 			}
-			// Mode 3 overrides the above with a maximum of 500, whatever the tag.
-			if (mode == 3) {
+			// Mode 3 gives the Player-tagged bar a maximum of 500.
+			if (mode == 3 && this.CompareTag("Player")) {
 				img.fillAmount = val / 500;
 			}    
 		} else {

@@ -27,12 +27,12 @@ public class Player_Health : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The multiplier compounds. Health of 10 becomes 14 after one call and 27.44 after a second,
-	/// since the multiplier is then 1.96.
+	/// Each call multiplies the health by 1.4; perk_hel keeps the total for newPlayerHealth.
+	/// Health of 10 becomes 14 after one call and 19.6 after a second.
 	/// </summary>
 	public void setHealthPerk(){
 		perk_hel *= 1.4f;
-		playerHealth *= perk_hel;
+		playerHealth *= 1.4f;
 	}
 
 	public void setHealthregPerk(){

@@ -28,8 +28,7 @@ public class Stage_Manager : MonoBehaviour {
 
 	void Awake()
 	{
-		// The fields are passed in r, b, g, a order, so b is the green channel and g the blue.
-		Color color = new Color (r, b, g, a);
+		Color color = new Color (r, g, b, a);
 		Camera.main.backgroundColor = color;
 
 		// Only single-player builds the player and enemies here; networked rounds spawn them

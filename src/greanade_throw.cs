@@ -74,11 +74,11 @@ public class greanade_throw : MonoBehaviour
 				   // power.
 				   dir.y=explosionPower*2;					
 				}
-				if(hitColliders[i].GetComponent<playercontroller>()!=null)
+				if(hitColliders[i].GetComponent<playercntroller_M>()!=null)
 				{
 					// Movement is restricted for up to 0.7 seconds at the centre, less further
 					// out.
-					hitColliders[i].GetComponent<playercontroller>().set_restruct_movement(0.7f*(1-val));
+					hitColliders[i].GetComponent<playercntroller_M>().set_restruct_movement(0.7f*(1-val));
 				}
 				else if(hitColliders[i].GetComponent<Enemy_Movement_AI>()!=null)
 				{

@@ -99,11 +99,11 @@ public class MenuTests
         Assert.Equal(parent, Screen());
     }
 
-    // Job 2: played by touch, one step back a key press (Controls > Options > Main)
+    // Job 2: played by touch, one step back a key press, however many frames it is held (Controls > Options > Main)
     [Fact]
     public void BackKey_StepsBackOneScreenAPress()
     {
-        Play.From("tap " + C + "Main/Options", "tap " + C + "Options/Controls", "key Escape");
+        Play.From("tap " + C + "Main/Options", "tap " + C + "Options/Controls", "key Escape 5");
         Assert.True(Shown(C + "Options"));
         Play.Then("key Escape");
         Assert.True(Shown(C + "Main"));

@@ -160,6 +160,38 @@ public class MultiplayerTests
         Assert.Equal(2, Object.FindObjectsOfType<Bullet_Hit>().Length);
     }
 
+    // The aim stick's aim reaches the other copies, as a touch's does: the sword's (mode 3) and a throwable's.
+    [Theory]
+    [InlineData(3, 0, "Sword")]
+    [InlineData(0, 13, "Grenade")]
+    public void AimStick_SendsTheAimToTheOtherCopies(int mode, int perk, string weapon)
+    {
+        Play.From("tap Ui/Canvas/Main/Multiplayer");
+        PlayerPrefs.SetInt("Analogue", 1); PlayerPrefs.SetInt("Perks_1", perk);
+        Play.Then(Host(mode).Skip(1).ToArray());
+        Player_SyncController copy = Other(true, 8f);
+        if (perk != 0) Play.Then("tap " + Gui + "Perk_1");
+        Play.Then("touch 1170 260", "move 1250 300");
+        Transform mine = Play.Find("Player/Player_Body/" + weapon).transform, theirs = copy.transform.Find("Player_Body/" + weapon);
+        Assert.NotEqual(Quaternion.identity, mine.rotation);
+        Assert.Equal(0f, Quaternion.Angle(mine.rotation, theirs.rotation), 2);
+        Assert.Equal(mine.localScale, theirs.localScale);
+    }
+
+    // A blast stuns the local player it pushes: walking does not cancel the push until the stun ends.
+    [Fact]
+    public void Blast_PushesAndStunsTheLocalPlayer()
+    {
+        Play.From(Host());
+        P.transform.position = new Vector3(5f, 0f, 0f);
+        var grenade = (GameObject)Object.Instantiate(Prefabs.Grenade, new Vector3(6f, -1.5f, 0f), Quaternion.identity);
+        grenade.GetComponent<Grenade_hit_and_blast>().person_no = 2;
+        Play.Then("press " + Gui + "Right_Button", "wait 0.2");
+        Assert.Equal(-15f, P.GetComponent<Rigidbody2D>().velocity.x);
+        Play.Then("wait 0.3");
+        Assert.Equal(10f, P.GetComponent<Rigidbody2D>().velocity.x);
+    }
+
     [Fact]
     public void KillingBullet_CountsADeath_AndCreditsItsShooter()
     {
@@ -190,8 +222,9 @@ public class MultiplayerTests
     }
 
     [Theory]
-    [InlineData(0, 61, "0:59", false)]
-    [InlineData(0, 119, "0:01", true)]
+    [InlineData(0, 60, "1:00", false)]
+    [InlineData(0, 119, "0:01", false)]
+    [InlineData(0, 120, "0:00", true)]
     [InlineData(2, 5, "1:10", false)]
     [InlineData(2, 75, "0:00", true)]
     [InlineData(3, 12, "0:18", false)]
@@ -214,6 +247,9 @@ public class MultiplayerTests
         Assert.Equal(61, P.TimeSync);   // sent to the clients each second
         Assert.False(Ui.GetBool("Dead_M"));
         Play.Then("wait 58");
+        Assert.Equal("0:01", Text("Ui/Canvas/Score/Score"));
+        Assert.False(Ui.GetBool("Dead_M"));
+        Play.Then("wait 1");
         Assert.True(Ui.GetBool("Dead_M"));
         Assert.Equal("Player 1 - 0K 0D", Text(List + 1));
         Assert.Equal("Null", Text(List + 2));

@@ -124,7 +124,7 @@ public class RoundTests
     {
         Round(0);
         Assert.Equal("Stage", EngineHost.ActiveScene);
-        Assert.Equal(new Color(0.35f, 0.6f, 0.85f, 1f), Camera.main.backgroundColor);   // r, b, g, a fields in that order
+        Assert.Equal(new Color(0.35f, 0.6f, 0.85f, 1f), Camera.main.backgroundColor);   // the stage's r, g, b, a fields
         Assert.Contains(Play.Find("Player").transform.position, Spawns);
         Assert.Equal(2, Enemies().Length);
         Assert.Equal(1, InterstitialAd.Last.Loads);
@@ -152,7 +152,6 @@ public class RoundTests
         Assert.Equal(enemies, Play.Get<Stage_Manager>("Stage").enemy_no);
         p.Decrease_Health(5f);
         Assert.Equal(fill, Play.Get<Image>("Player/Health/Life").fillAmount, 3);
-        if (mode == 3) return;   // mode 3 divides every bar by 500, the enemies' 10-health bars too
         Player_Health e = Enemies()[0].GetComponent<Player_Health>();
         e.Decrease_Health(5f);
         Assert.Equal(0.5f, e.transform.parent.Find("Health/Life").GetComponent<Image>().fillAmount, 3);
@@ -311,6 +310,19 @@ public class RoundTests
         Assert.False(p.player_hit_sword);
         Assert.Equal(89.7f, p.playerHealth, 1);
         Assert.Equal("1", Play.Find("Player/Health").transform.GetChild(1).GetComponent<Text>().text);
+    }
+
+    // Two Health perks: 1.4 times each, the same health at the spawn and after a respawn.
+    [Fact]
+    public void TwoHealthPerks_GiveTheSameHealthAtSpawnAndRespawn()
+    {
+        Play.From("tap Ui/Canvas/Main/Multiplayer", "tap Ui/Canvas/Multiplayer/Perks", "tap Ui/Canvas/Perks/Perk1", "tap Ui/Canvas/Perks/Perk1",
+            "tap Ui/Canvas/Perks/Done", "tap Ui/Canvas/Multiplayer/Host", "click Ui/Canvas/Host/CreateHost", "wait 0.2");
+        Player_Health p = Body("Player");
+        Assert.Equal(19.6f, p.playerHealth, 3);
+        p.Decrease_Health(30f);
+        Play.Then("wait 0.1");
+        Assert.Equal(19.6f, p.playerHealth, 3);
     }
 
     // The flash screen's alpha is the time left of the flash.

@@ -51,11 +51,13 @@ namespace UnityEngine
     {
         static readonly List<Touch> live = new List<Touch>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+        static readonly Dictionary<KeyCode, int> held = new Dictionary<KeyCode, int>();   // frames left
         public static Touch[] touches { get { return live.ToArray(); } }
-        public static bool GetKey(KeyCode key) { return down.Contains(key); }
+        public static bool GetKey(KeyCode key) { return held.ContainsKey(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-        public static void PressKey(KeyCode key) { down.Add(key); }
+        /// <summary>Host control: the key goes down now and is held for the given frames.</summary>
+        public static void PressKey(KeyCode key, int frames = 1) { down.Add(key); held[key] = frames; }
         public static void BeginTouch(int finger, Vector2 position) { Set(finger, position, TouchPhase.Began); }
         public static void MoveTouch(int finger, Vector2 position) { Set(finger, position, TouchPhase.Moved); }
         public static void EndTouch(int finger)
@@ -73,10 +75,11 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear();
+            foreach (KeyCode k in held.Keys.ToList()) if (--held[k] <= 0) held.Remove(k);
             live.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
             for (int i = 0; i < live.Count; i++) { Touch t = live[i]; t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; live[i] = t; }
         }
-        internal static void Clear() { live.Clear(); down.Clear(); }
+        internal static void Clear() { live.Clear(); down.Clear(); held.Clear(); }
     }
 
     public class AsyncOperation
