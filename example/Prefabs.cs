@@ -7,6 +7,8 @@ public static class Prefabs
 {
     // Layers the scripts' masks name: players 8 (enemy blades, blasts), enemies 10 (the player's blade); floors are 11.
     const int PlayerLayer = 8, EnemyLayer = 10;
+    // Characters fall five times as fast as the rest, so a jump of 21 rises about 4.5 units: onto a platform.
+    const float CharacterGravity = 5f;
     public static GameObject Player, PlayerM, Enemy, Bullet, Grenade, HandGrenade, FlashBomb, SmokeBomb, Mine,
         Blood, Blast, Smoke, HealthNumber, AccessPoint, WeaponBlock;
 
@@ -23,6 +25,7 @@ public static class Prefabs
         Smoke = Art("Smoke", 8f);
         HealthNumber = EngineHost.Prefab(() => At(Build.Obj("Health Number", null, typeof(RectTransform), typeof(Text)), 0f, 0.6f));
         Bullet = Shot("Bullet", 1f, g => Build.Add<Bullet_Hit>(g, b => b.blood = Blood));
+        Bullet.GetComponent<Rigidbody2D>().gravityScale = 0f;   // bullets fly straight
         Grenade = Shot("Grenade", 1f, g => Build.Add<Grenade_hit_and_blast>(g, b => b.blast = Blast));
         HandGrenade = Shot("Hand Grenade", 3f, g => Build.Add<greanade_throw>(g, b => b.blast = Blast));
         FlashBomb = Shot("Flash Bomb", 3f, g => Build.Add<flash_bomb>(g, b => b.blast = Blast));
@@ -116,6 +119,7 @@ public static class Prefabs
     static GameObject Character(string name, string bodyName, int layer, string barTag, params Type[] controllers)
     {
         GameObject root = Build.Obj(name, null, typeof(Rigidbody2D), typeof(Animator));
+        root.GetComponent<Rigidbody2D>().gravityScale = CharacterGravity;
         root.GetComponent<Animator>().SetInteger("Selected Weapon", 1);
         GameObject body = Build.Obj(bodyName, root, typeof(Animator), typeof(SpriteRenderer), typeof(animatorcontroller), typeof(Player_Health));
         foreach (Type t in controllers) body.AddComponent(t);

@@ -58,7 +58,7 @@ public class ControlTests
     }
 
     // Job 7 and issue 4: Left and Right move at 10 and turn the art and the speed parameter, the held button grows 1.4 times,
-    // Jump leaves the ground at 21; the sticks are gone with Analogue 0.
+    // Jump leaves the ground; the sticks are gone with Analogue 0.
     [Fact]
     public void Buttons_MoveTurnTheArtAndJump()
     {
@@ -78,29 +78,34 @@ public class ControlTests
         Assert.Equal(1f, Body.GetComponent<animatorcontroller>().artscalecach.x);
         Assert.Equal(1f, Anim.GetFloat("speed"));
         Play.Then("release " + G + "Right_Button", "tap " + G + "Jump_Button");
-        Assert.Equal(21f, Velocity.y);
+        Assert.True(Velocity.y > 0f);
         Assert.False(Anim.GetBool("isgrounded"));
     }
 
-    // Job 7: Jump works only from the floor; in the air it is ignored.
-    [Theory]
-    [InlineData(0f, 21f)]
-    [InlineData(1.5f, 0f)]
-    public void Jump_OnlyWhenGrounded(float y, float vy)
+    // Job 7: a jump rises about 4.5 and lands within a second; Jump works only from the floor, in the air it is ignored.
+    [Fact]
+    public void Jump_RisesLands_OnlyFromTheFloor()
     {
         Stage();
-        Put(0f, y);
-        Play.Then("tap " + G + "Jump_Button");
-        Assert.Equal(vy, Velocity.y);
+        Put(-15f, 0f);   // open sky
+        Play.Then("tap " + G + "Jump_Button", "wait 0.4");
+        Assert.InRange(Player.transform.position.y, 4f, 5f);
+        Play.Then("tap " + G + "Jump_Button", "wait 0.5");
+        Assert.Equal(0f, Player.transform.position.y, 3);
+        Assert.True(Anim.GetBool("isgrounded"));
+        Play.Then("tap " + G + "Jump_Button", "wait 0.4");
+        Assert.InRange(Player.transform.position.y, 4f, 5f);
     }
 
     // Job 7: under a platform a standing player cannot walk and cannot stand up once crouched; in the open Crouch toggles.
+    // The level has no ceiling that low over the floor, so the player is held at its height under the platform.
     [Theory]
     [InlineData(1f, true)]
     [InlineData(0f, false)]
     public void Crouch_StandingUpNeedsAClearCeiling(float y, bool ceiling)
     {
         Stage();
+        if (ceiling) Player.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionY;
         Put(-7f, y);
         Play.Then("press " + G + "Right_Button");
         Assert.Equal(ceiling ? 0f : 10f, Velocity.x);
@@ -269,29 +274,34 @@ public class ControlTests
     }
 
     // Job 9: a blast hurts (int)(10 (1 - d/4) + 2) within 4 units of its centre and pushes away, harder when closer
-    // (a fixed 10 up from level or below); a pushed player cannot walk for 0.7 (1 - d/4) s.
+    // (a fixed 10 up from below); a pushed player cannot walk for 0.7 (1 - d/4) s; the pushed come back down.
     [Fact]
     public void Grenade_BlastFallsOffAndPushes()
     {
         GameObject[] enemies = Stage();
-        Place(enemies[0], 8f, -1.5f); // level with the blast in the floor at (6, -1.5), 2 away: d 0.5
-        Place(Player, 5f, 0f);        // 1.80: d 0.451
-        Place(enemies[1], 10f, 0f);   // 4.27: out of reach, though its box is inside
-        var grenade = (GameObject)Object.Instantiate(Prefabs.Grenade, new Vector3(6f, -1.5f, 0f), Quaternion.identity);
+        Place(enemies[0], 8f, 3.5f);   // on the right platform, 2.24 from the blast on it at (6, 2.5): d 0.559
+        Place(Player, 5f, 0f);         // on the floor below it, 2.69: d 0.673
+        Place(enemies[1], 10f, 3.5f);  // 4.12: out of reach, though its box is inside
+        var grenade = (GameObject)Object.Instantiate(Prefabs.Grenade, new Vector3(6f, 2.52f, 0f), Quaternion.identity);   // just touching the platform
         grenade.GetComponent<Grenade_hit_and_blast>().Player = "Player";
         Play.Then("wait 0.05");
         Assert.Null(GameObject.Find("Grenade(Clone)"));
-        Assert.Equal(new Vector3(6f, -1.5f, 0f), GameObject.Find("Blast(Clone)").transform.position);
-        Assert.Equal(3f, Health(enemies[0]));
-        Assert.Equal(new Vector2(10f, 10f), enemies[0].GetComponent<Rigidbody2D>().velocity);
-        Assert.Equal(3f, Health(Player));
-        Assert.Equal(new Vector2(-15f, 12.5f), Velocity);
-        Assert.Equal(10f, Health(enemies[1]));
-        Assert.Equal(Vector2.zero, enemies[1].GetComponent<Rigidbody2D>().velocity);
-        Play.Then("wait 0.25");
+        Assert.Equal(new Vector3(6f, 2.5f, 0f), GameObject.Find("Blast(Clone)").transform.position);
+        Assert.Equal(4f, Health(enemies[0]));
+        Assert.Equal(10f, enemies[0].GetComponent<Rigidbody2D>().velocity.x);
+        Assert.InRange(enemies[0].GetComponent<Rigidbody2D>().velocity.y, 14f, 15f);
+        Assert.Equal(5f, Health(Player));
         Assert.Equal(-15f, Velocity.x);
-        Play.Then("wait 0.2");
+        Assert.InRange(Velocity.y, 9f, 10f);
+        Assert.Equal(10f, Health(enemies[1]));
+        Assert.Equal(0f, enemies[1].GetComponent<Rigidbody2D>().velocity.x);
+        Play.Then("wait 0.15");
+        Assert.Equal(-15f, Velocity.x);
+        Play.Then("wait 0.1");
         Assert.Equal(0f, Velocity.x);
+        Play.Then("wait 1");
+        Assert.Equal(0f, Player.transform.position.y, 3);
+        Assert.Equal(0f, enemies[0].transform.position.y, 3);   // off the platform's end, down on the floor
     }
 
     // Job 10: the sword is chosen on the weapon screen, turns to the touch and takes 1 health a frame from a layer-10

@@ -112,7 +112,7 @@ public class MultiplayerTests
         Play.Then("release " + Gui + "Right_Button", "tap " + Gui + "Crouch_Button", "tap " + Gui + "Jump_Button");
         Assert.Equal(0f, p.hinput);
         Assert.True(p.iscrouching);
-        Assert.Equal(21f, p.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.True(p.GetComponent<Rigidbody2D>().velocity.y > 0f);
         Assert.False(p.isgrounded);
     }
 
@@ -184,7 +184,7 @@ public class MultiplayerTests
     {
         Play.From(Host());
         P.transform.position = new Vector3(5f, 0f, 0f);
-        var grenade = (GameObject)Object.Instantiate(Prefabs.Grenade, new Vector3(6f, -1.5f, 0f), Quaternion.identity);
+        var grenade = (GameObject)Object.Instantiate(Prefabs.Grenade, new Vector3(6f, -0.98f, 0f), Quaternion.identity);   // on the floor
         grenade.GetComponent<Grenade_hit_and_blast>().person_no = 2;
         Play.Then("press " + Gui + "Right_Button", "wait 0.2");
         Assert.Equal(-15f, P.GetComponent<Rigidbody2D>().velocity.x);
@@ -277,22 +277,22 @@ public class MultiplayerTests
         Assert.Equal("Player 2 - 1K 0D", Text(List + 2));
     }
 
-    // Seed 3 puts the point on the ground at x -6, a walk left from the host's spawn at the origin.
+    // Seed 6 puts the point on the right platform at (7, 3.5): from the host's spawn at the origin, a jump and a walk right.
     [Fact]
     public void Mode2_StandingOnThePointRunsTheCaptureClock_LeavingClearsIt()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer");
-        UnityEngine.Random.InitState(3);
+        UnityEngine.Random.InitState(6);
         Play.Then(Host(2).Skip(1).ToArray());
-        Vector3 point = Play.Find("Access Point(Clone)").transform.position;
-        Assert.Equal(new Vector3(-6f, 0f, 0f), point);
-        Play.Then("press " + Gui + "Left_Button", "wait 0.55", "release " + Gui + "Left_Button", "wait 1.1");
+        Assert.Equal(0f, Vector3.Distance(new Vector3(7f, 3.5f, 0f), Play.Find("Access Point(Clone)").transform.position), 2);
+        Play.Then("tap " + Gui + "Jump_Button", "press " + Gui + "Right_Button", "wait 0.7", "release " + Gui + "Right_Button", "wait 1.1");
+        Assert.Equal(3.5f, P.transform.position.y, 3);   // landed on the platform
         Assert.True(GM.onAccessPoint);
         Assert.Equal("1:14", Text("Ui/Canvas/Score/Score"));
-        Play.Then("press " + Gui + "Left_Button", "wait 0.3", "release " + Gui + "Left_Button", "wait 0.1");
+        Play.Then("press " + Gui + "Left_Button", "wait 0.2", "release " + Gui + "Left_Button", "wait 0.1");
         Assert.False(GM.onAccessPoint);
         Assert.Equal("", Text("Ui/Canvas/Score/Score"));
-        Play.Then("press " + Gui + "Right_Button", "wait 0.3", "release " + Gui + "Right_Button", "wait 74");
+        Play.Then("press " + Gui + "Right_Button", "wait 0.2", "release " + Gui + "Right_Button", "wait 74");
         Assert.False(Ui.GetBool("Dead_M"));
         Play.Then("wait 1.1");
         Assert.True(Ui.GetBool("Dead_M"));
@@ -307,7 +307,7 @@ public class MultiplayerTests
         Assert.Equal(6, Play.Get<Weapon_Select_In_Player>("Player").selected_Weapon);
         Assert.False(Play.Get<Weapn_Select_Screen>(Gui + "Weapon_Select_Button").enabled);
         GameObject block = Play.Find("Weapon Block(Clone)");
-        Assert.Equal(new Vector3(-6f, 0f, 0f), block.transform.position);
+        Assert.Equal(0f, Vector3.Distance(new Vector3(-6f, 0f, 0f), block.transform.position), 2);   // on the floor
         int weapon = block.GetComponent<Player_Pick_Weapon>().weapon_sprite.Length;   // six sprites
         Play.Then("press " + Gui + "Left_Button", "wait 0.55", "release " + Gui + "Left_Button");
         Assert.False(block);

@@ -38,7 +38,7 @@ public class RoundTests
         Assert.True(e.transform.GetChild(weapon + 1).gameObject.activeSelf);
         foreach (var other in Enemies().Skip(1)) other.transform.root.gameObject.SetActive(false);
         Player_Health p = Body("Player");
-        // Top platform (surface y 5.5): the enemy stands on it, the player floats level with it.
+        // Top platform (surface y 5.5): the enemy stands on it, the player (off the level) is level with it as it starts to fall.
         Put(e, 2f, 6.5f); Put(p, -25f, 6.5f);
         Play.Then("wait 0.1");
         Assert.Equal(-10f, Velocity(e).x);
@@ -80,7 +80,7 @@ public class RoundTests
     }
 
     // Below the player it takes the drop zone whose way to the player is shortest, even when the player is the other way;
-    // walking into a climb zone it jumps there and holds its height (no gravity here, so the climb goes no further).
+    // walking into a climb zone it jumps there and holds its height (the example level's climb zones are taller than the jump's first step).
     [Fact]
     public void Enemy_HeadsForTheBestDropZone_AndJumpsInAClimbZone()
     {
@@ -169,12 +169,14 @@ public class RoundTests
         p.Decrease_Health(10f);
         Assert.Contains(p.transform.parent.position, Spawns);
         Assert.Equal(10f, p.playerHealth);
-        Put(p, 0f, -10.5f);
-        Play.Then("wait 0.02");
-        Assert.Contains(p.transform.parent.position, Spawns);
-        Assert.Equal("2-1:44-7", Text("Ui/Canvas/Score/Score"));
         Calm();
-        Play.Then("wait 59");
+        p.Decrease_Health(3f);
+        Put(p, 20f, 0f);   // near the floor's right end (x 22)
+        Play.Then("press Ui/GUI user Controlls/Right_Button", "wait 0.4", "release Ui/GUI user Controlls/Right_Button", "wait 0.8");
+        Assert.Contains(Spawns, s => Vector3.Distance(s, p.transform.parent.position) < 0.01f);
+        Assert.Equal(10f, p.playerHealth);
+        Assert.Equal("2-1:43-7", Text("Ui/Canvas/Score/Score"));
+        Play.Then("wait 58");
         Assert.Equal("2-0:45-7", Text("Ui/Canvas/Score/Score"));
         Play.Then("wait 43.5");
         Assert.Equal("2-0:02-7", Text("Ui/Canvas/Score/Score"));

@@ -141,8 +141,14 @@ namespace UnityEngine
             object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
             object r;
             try { r = m.Invoke(c, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { Report(c, name, e.InnerException); return; }
             if (r is IEnumerator routine) mb.StartCoroutine(routine);
+        }
+
+        // As the engine: a script's exception is printed and the frame goes on with the next script.
+        static void Report(Component c, string message, Exception e)
+        {
+            Console.WriteLine("error: " + c.GetType().Name + "." + message + ": " + e.Message);
         }
 
         internal static void StepCoroutine(MonoBehaviour mb, Coroutine c)
@@ -150,7 +156,10 @@ namespace UnityEngine
             while (c.stack.Count > 0)
             {
                 IEnumerator e = c.stack.Peek();
-                if (!e.MoveNext()) { c.stack.Pop(); continue; }
+                bool more;
+                try { more = e.MoveNext(); }
+                catch (Exception x) { Report(mb, "coroutine", x); mb.coroutines.Remove(c); return; }
+                if (!more) { c.stack.Pop(); continue; }
                 object y = e.Current;
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
                 if (y is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;

@@ -8,13 +8,13 @@ namespace UnityEngine.Networking
 {
     public class NetworkBehaviour : MonoBehaviour
     {
-        bool server, client, localPlayer;
+        bool server, localPlayer;
         public bool isServer { get { return server; } }
-        public bool isClient { get { return client; } }
         public bool isLocalPlayer { get { return localPlayer; } }
 
-        // Host control: NetworkManager marks its spawned local player; tests mark other copies.
-        public void SetNetworkRole(bool server, bool client, bool localPlayer) { this.server = server; this.client = client; this.localPlayer = localPlayer; }
+        // Host control: NetworkManager marks its spawned local player; tests mark other copies. No script asks whether a copy
+        // is a client, so that flag is not kept.
+        public void SetNetworkRole(bool server, bool client, bool localPlayer) { this.server = server; this.localPlayer = localPlayer; }
 
         public virtual bool OnSerialize(NetworkWriter writer, bool initialState) { return false; }
         public virtual void OnDeserialize(NetworkReader reader, bool initialState) { }
@@ -23,7 +23,7 @@ namespace UnityEngine.Networking
         protected internal override void OnCloned(Component source)
         {
             base.OnCloned(source);
-            server = client = localPlayer = false;
+            server = localPlayer = false;
             for (Type t = GetType(); t != typeof(NetworkBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (f.GetValue(this) is ISyncListCopy l) f.SetValue(this, l.Copy());
@@ -44,12 +44,6 @@ namespace UnityEngine.Networking
         public int Count { get { return items.Count; } }
         public T this[int i] { get { return items[i]; } set { items[i] = value; } }
         public void Add(T item) { items.Add(item); }
-        public void Insert(int i, T item) { items.Insert(i, item); }
-        public bool Remove(T item) { return items.Remove(item); }
-        public void RemoveAt(int i) { items.RemoveAt(i); }
-        public void Clear() { items.Clear(); }
-        public bool Contains(T item) { return items.Contains(item); }
-        public int IndexOf(T item) { return items.IndexOf(item); }
         public IEnumerator<T> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
         object ISyncListCopy.Copy() { var c = (SyncList<T>)MemberwiseClone(); c.items = new List<T>(items); return c; }

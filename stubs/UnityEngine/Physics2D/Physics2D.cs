@@ -1,4 +1,5 @@
-// Stand-in for the engine's Physics2D (not the real engine): casts and overlaps against boxes, and a fixed step that moves bodies and sends contact messages.
+// Stand-in for the engine's Physics2D (not the real engine): casts and overlaps against boxes, and a fixed step that moves
+// bodies under gravity, stops them on the level's solid boxes and sends contact messages.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -32,6 +33,8 @@ namespace UnityEngine
     public static class Physics2D
     {
         const int DefaultRaycastLayers = ~(1 << 2);
+        const float Friction = 0.4f, Skin = 1e-3f;   // the default material's friction; boxes this close count as touching
+        public static Vector2 gravity = new Vector2(0f, -9.81f);
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
@@ -98,29 +101,37 @@ namespace UnityEngine
                 if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0) yield return c;
         }
 
-        // One fixed step: bodies move by velocity (frozen axes stay), then box pairs with a body on at least one
-        // side (not the same body) get OnTrigger*2D or OnCollisionEnter2D as they begin, keep or stop overlapping.
+        // One fixed step: bodies gain gravity and move by velocity (frozen axes stay) and are pushed out of the solid boxes
+        // that have no body, then box pairs with a body on at least one side (not the same body) get OnTrigger*2D or
+        // OnCollisionEnter2D as they begin, keep or stop overlapping.
         internal static void Simulate(float dt)
         {
-            foreach (Rigidbody2D rb in new List<Rigidbody2D>(EngineHost.AllComponents<Rigidbody2D>()))
-            {
-                if ((rb.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) rb.velocity.x = 0f;
-                if ((rb.constraints & RigidbodyConstraints2D.FreezePositionY) != 0) rb.velocity.y = 0f;
-                rb.transform.position += (Vector3)(rb.velocity * dt);
-            }
             ignored.RemoveWhere(p => p.Item1 == null || p.Item2 == null);
             var cs = new List<Collider2D>();
             foreach (Collider2D c in EngineHost.AllComponents<Collider2D>()) if (c.enabled) cs.Add(c);
             int n = cs.Count;
             var rbs = new Rigidbody2D[n];
+            for (int i = 0; i < n; i++) rbs[i] = cs[i].attachedRigidbody;
+            List<Collider2D> level = cs.Where((c, i) => !c.isTrigger && rbs[i] == null).ToList();
+            ILookup<Rigidbody2D, Collider2D> own = cs.Where((c, i) => !c.isTrigger && rbs[i] != null).ToLookup(c => c.attachedRigidbody);
+            foreach (Rigidbody2D rb in new List<Rigidbody2D>(EngineHost.AllComponents<Rigidbody2D>()))
+            {
+                rb.velocity += gravity * rb.gravityScale * dt;
+                if ((rb.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) rb.velocity.x = 0f;
+                if ((rb.constraints & RigidbodyConstraints2D.FreezePositionY) != 0) rb.velocity.y = 0f;
+                rb.transform.position += (Vector3)(rb.velocity * dt);
+                foreach (Collider2D c in own[rb])
+                    foreach (Collider2D s in level)
+                        if (!ignored.Contains((c, s)) && !ignored.Contains((s, c))) PushOut(rb, c, s, dt);
+            }
             var lo = new Vector2[n];
             var hi = new Vector2[n];
-            for (int i = 0; i < n; i++) { rbs[i] = cs[i].attachedRigidbody; cs[i].GetBox(out lo[i], out hi[i]); }
+            for (int i = 0; i < n; i++) cs[i].GetBox(out lo[i], out hi[i]);
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < n; i++)
                 for (int j = i + 1; j < n; j++)
                 {
-                    if (rbs[i] == rbs[j] || lo[i].x > hi[j].x || lo[j].x > hi[i].x || lo[i].y > hi[j].y || lo[j].y > hi[i].y) continue;
+                    if (rbs[i] == rbs[j] || lo[i].x > hi[j].x + Skin || lo[j].x > hi[i].x + Skin || lo[i].y > hi[j].y + Skin || lo[j].y > hi[i].y + Skin) continue;
                     Collider2D a = cs[i], b = cs[j];
                     if (ignored.Contains((a, b)) || ignored.Contains((b, a))) continue;
                     bool was = touching.Remove((a, b)) || touching.Remove((b, a));
@@ -144,6 +155,25 @@ namespace UnityEngine
             foreach (var p in ended)
                 if (p.Item1 != null && p.Item2 != null && (p.Item1.isTrigger || p.Item2.isTrigger))
                 { Send(p.Item1, "OnTriggerExit2D", p.Item2); Send(p.Item2, "OnTriggerExit2D", p.Item1); }
+        }
+
+        // Moves the body out of a solid box by the shortest way, along one axis, and stops it on that axis; standing on
+        // the box, friction slows its sideways slide.
+        static void PushOut(Rigidbody2D rb, Collider2D c, Collider2D s, float dt)
+        {
+            Vector2 lo, hi, slo, shi;
+            c.GetBox(out lo, out hi);
+            s.GetBox(out slo, out shi);
+            Vector2 up = shi - lo, down = hi - slo;   // the push that clears the box towards + and towards -
+            if (up.x <= 0f || up.y <= 0f || down.x <= 0f || down.y <= 0f) return;
+            Vector2 push = new Vector2(up.x < down.x ? up.x : -down.x, up.y < down.y ? up.y : -down.y);
+            int k = Mathf.Abs(push.x) < Mathf.Abs(push.y) ? 0 : 1;
+            float side = Mathf.Sign(push[k]);
+            Vector3 p = rb.transform.position;
+            p[k] += push[k];
+            rb.transform.position = p;
+            rb.velocity[k] = 0f;
+            if (k == 1 && side > 0f) rb.velocity.x -= Mathf.Sign(rb.velocity.x) * Mathf.Min(Mathf.Abs(rb.velocity.x), Friction * -gravity.y * rb.gravityScale * dt);
         }
 
         // To the collider's object, and to its body's object when that is another one.

@@ -1,4 +1,5 @@
-// Stand-in for the engine's Rigidbody2D (not the real engine): a velocity that Physics2D.Simulate applies each fixed step.
+// Stand-in for the engine's Rigidbody2D (not the real engine): a velocity that Physics2D.Simulate applies each fixed step,
+// gaining gravity times gravityScale.
 namespace UnityEngine
 {
     public enum ForceMode2D { Force, Impulse }
@@ -10,6 +11,7 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float mass = 1f;
+        public float gravityScale = 1f;
         public RigidbodyConstraints2D constraints;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)

@@ -5,10 +5,9 @@ namespace UnityEngine
     {
         public float volume = 1f;
         public bool loop;
-        // True from Play until Stop (clips have no length here).
+        // True from Play on (clips have no length here).
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class Sprite : Object { }
