@@ -113,7 +113,7 @@ namespace UnityEngine
             var rbs = new Rigidbody2D[n];
             for (int i = 0; i < n; i++) rbs[i] = cs[i].attachedRigidbody;
             List<Collider2D> level = cs.Where((c, i) => !c.isTrigger && rbs[i] == null).ToList();
-            ILookup<Rigidbody2D, Collider2D> own = cs.Where((c, i) => !c.isTrigger && rbs[i] != null).ToLookup(c => c.attachedRigidbody);
+            ILookup<Rigidbody2D, Collider2D> own = Enumerable.Range(0, n).Where(i => !cs[i].isTrigger && rbs[i] != null).ToLookup(i => rbs[i], i => cs[i]);
             foreach (Rigidbody2D rb in new List<Rigidbody2D>(EngineHost.AllComponents<Rigidbody2D>()))
             {
                 rb.velocity += gravity * rb.gravityScale * dt;
@@ -122,7 +122,7 @@ namespace UnityEngine
                 rb.transform.position += (Vector3)(rb.velocity * dt);
                 foreach (Collider2D c in own[rb])
                     foreach (Collider2D s in level)
-                        if (!ignored.Contains((c, s)) && !ignored.Contains((s, c))) PushOut(rb, c, s, dt);
+                        if (!Ignored(c, s)) PushOut(rb, c, s, dt);
             }
             var lo = new Vector2[n];
             var hi = new Vector2[n];
@@ -133,7 +133,7 @@ namespace UnityEngine
                 {
                     if (rbs[i] == rbs[j] || lo[i].x > hi[j].x + Skin || lo[j].x > hi[i].x + Skin || lo[i].y > hi[j].y + Skin || lo[j].y > hi[i].y + Skin) continue;
                     Collider2D a = cs[i], b = cs[j];
-                    if (ignored.Contains((a, b)) || ignored.Contains((b, a))) continue;
+                    if (Ignored(a, b)) continue;
                     bool was = touching.Remove((a, b)) || touching.Remove((b, a));
                     now.Add((a, b));
                     if (a.isTrigger || b.isTrigger)
@@ -157,6 +157,8 @@ namespace UnityEngine
                 { Send(p.Item1, "OnTriggerExit2D", p.Item2); Send(p.Item2, "OnTriggerExit2D", p.Item1); }
         }
 
+        static bool Ignored(Collider2D a, Collider2D b) { return ignored.Contains((a, b)) || ignored.Contains((b, a)); }
+
         // Moves the body out of a solid box by the shortest way, along one axis, and stops it on that axis; standing on
         // the box, friction slows its sideways slide.
         static void PushOut(Rigidbody2D rb, Collider2D c, Collider2D s, float dt)
@@ -168,12 +170,11 @@ namespace UnityEngine
             if (up.x <= 0f || up.y <= 0f || down.x <= 0f || down.y <= 0f) return;
             Vector2 push = new Vector2(up.x < down.x ? up.x : -down.x, up.y < down.y ? up.y : -down.y);
             int k = Mathf.Abs(push.x) < Mathf.Abs(push.y) ? 0 : 1;
-            float side = Mathf.Sign(push[k]);
             Vector3 p = rb.transform.position;
             p[k] += push[k];
             rb.transform.position = p;
             rb.velocity[k] = 0f;
-            if (k == 1 && side > 0f) rb.velocity.x -= Mathf.Sign(rb.velocity.x) * Mathf.Min(Mathf.Abs(rb.velocity.x), Friction * -gravity.y * rb.gravityScale * dt);
+            if (k == 1 && push.y > 0f) rb.velocity.x -= Mathf.Sign(rb.velocity.x) * Mathf.Min(Mathf.Abs(rb.velocity.x), Friction * -gravity.y * rb.gravityScale * dt);
         }
 
         // To the collider's object, and to its body's object when that is another one.
