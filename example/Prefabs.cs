@@ -64,7 +64,7 @@ public static class Prefabs
             body.tag = "Player";
             // The body box is a trigger (grenade blasts, access point, weapon block); the root box takes bullets, mines and blades.
             body.GetComponent<BoxCollider2D>().isTrigger = true;
-            Build.Box(root, 1f, 2f, PlayerLayer);
+            Build.Box(root, 1f, 2f, PlayerLayer).offset = new Vector2(0f, 1f);
             Build.Add<Player_SyncController>(root);
             Build.Add<Player_SyncWeaponAndShoot>(root, s => s.weaponSelected = 1);
             Build.Add<PlayerName>(root);
@@ -104,7 +104,7 @@ public static class Prefabs
         });
     }
 
-    // Placed at a spawn point (a body centre): the trigger box reaches the floor below, where its script drops the body.
+    // Placed at a spawn point (on a floor's top): the trigger box reaches into the floor, so its script drops the body at once.
     static GameObject Pickup(string name, Type script)
     {
         return EngineHost.Prefab(() =>
@@ -116,6 +116,7 @@ public static class Prefabs
     }
 
     // Root (Rigidbody2D, the "Selected Weapon" Animator) > 0 body (tag_ground, tag_Celi, weapons from child 2), 1 "Health" > 0 Life bar.
+    // The pivot is at the feet, as the scripts' rays expect: the 2-unit body stands above it.
     static GameObject Character(string name, string bodyName, int layer, string barTag, params Type[] controllers)
     {
         GameObject root = Build.Obj(name, null, typeof(Rigidbody2D), typeof(Animator));
@@ -124,19 +125,19 @@ public static class Prefabs
         GameObject body = Build.Obj(bodyName, root, typeof(Animator), typeof(SpriteRenderer), typeof(animatorcontroller), typeof(Player_Health));
         foreach (Type t in controllers) body.AddComponent(t);
         body.GetComponent<Player_Health>().health_anim = HealthNumber;
-        Build.Box(body, 1f, 2f, layer);
-        At(Build.Obj("tag_ground", body), 0f, -1.2f);
-        At(Build.Obj("tag_Celi", body), 0f, 1.2f);
-        GameObject health = At(Build.Obj("Health", root, typeof(RectTransform)), 0f, 1.6f);
+        Build.Box(body, 1f, 2f, layer).offset = new Vector2(0f, 1f);
+        At(Build.Obj("tag_ground", body), 0f, -0.2f);
+        At(Build.Obj("tag_Celi", body), 0f, 2.2f);
+        GameObject health = At(Build.Obj("Health", root, typeof(RectTransform)), 0f, 2.6f);
         GameObject bar = Build.Obj("Life", health, typeof(RectTransform), typeof(Image), typeof(Life));
         if (barTag != null) bar.tag = barTag;
         return root;
     }
 
-    // A weapon child of the body, shown by the root Animator's "Selected Weapon" (the stand-in for the animation assets).
+    // A weapon child of the body at its middle, shown by the root Animator's "Selected Weapon" (the stand-in for the animation assets).
     static GameObject Weapon(GameObject root, int number, string name, params Type[] types)
     {
-        GameObject w = Build.Obj(name, root.transform.GetChild(0).gameObject, types);
+        GameObject w = At(Build.Obj(name, root.transform.GetChild(0).gameObject, types), 0f, 1f);
         w.SetActive(false);
         ShowWhen.On(root.GetComponent<Animator>(), "Selected Weapon", number, false, w);
         return w;

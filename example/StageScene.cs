@@ -7,7 +7,6 @@ using B = global::Build;
 public static class StageScene
 {
     const int Floor = 11, CanUp = 12, CanDown = 13;
-    const float SpawnHeight = 1f;   // spawn points stand this far above the floor they are on
 
     public static void Build()
     {
@@ -32,16 +31,16 @@ public static class StageScene
         Solid("Platform Left", level, -7f, 2.25f, 8f, 0.5f, Floor, false, "Untagged");
         Solid("Platform Right", level, 7f, 2.25f, 8f, 0.5f, Floor, false, "Untagged");
         Solid("Platform Top", level, 0f, 5.25f, 6f, 0.5f, Floor, false, "Untagged");
-        // Enemy_Movement_AI's zones: climb (layer 12, tag "Up") and drop (layer 13, tag "Down") triggers; gone in MP.
+        // Enemy_Movement_AI's zones: climb (layer 12, tag "Up", named for the side to go after the jump) and drop (layer 13,
+        // tag "Down") triggers, low strips on a floor's top that the rays from an enemy's feet meet; gone in MP. Climbs
+        // start 4 units from a platform's end, so the jump's arc clears it; drops stand just beyond each end.
         GameObject ai = B.Obj("Enemy AI Colliders", null, typeof(DestroyEnemyAIColliders));
-        Solid("Up_Right", ai, -12f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Up_Left", ai, -2f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Up_Right", ai, 2f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Up_Left", ai, 12f, 1.25f, 1f, 4.5f, CanUp, true, "Up");
-        Solid("Down", ai, -11.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
-        Solid("Down", ai, -2.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
-        Solid("Down", ai, 2.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
-        Solid("Down", ai, 11.5f, 3.5f, 1f, 2f, CanDown, true, "Down");
+        float[,] ups = { { 15f, -1f }, { 6.5f, 2.5f } }, downs = { { 11.5f, 2.5f }, { 2.5f, 2.5f }, { 3.5f, 5.5f } };
+        foreach (float side in new[] { -1f, 1f })
+        {
+            for (int i = 0; i < ups.GetLength(0); i++) Solid(side < 0f ? "Up_Right" : "Up_Left", ai, side * ups[i, 0], ups[i, 1], 1f, 0.4f, CanUp, true, "Up");
+            for (int i = 0; i < downs.GetLength(0); i++) Solid("Down", ai, side * downs[i, 0], downs[i, 1], 1f, 0.4f, CanDown, true, "Down");
+        }
 
         // "Ui": its Animator's parameters show the panels (ShowWhen stands in for the animations).
         GameObject ui = B.Ui("Ui", null, 640, 360, 1280, 720, typeof(Animator), typeof(Game_Back_Button));
@@ -97,7 +96,7 @@ public static class StageScene
         stage.tag = "Stage";
         float[,] spots = { { -14f, -1f }, { -6f, -1f }, { 6f, -1f }, { 14f, -1f }, { -7f, 2.5f }, { 7f, 2.5f } };
         var points = new Transform[spots.GetLength(0)];
-        for (int i = 0; i < points.Length; i++) points[i] = B.At(B.Obj("Spawn Point " + (i + 1), stage), spots[i, 0], spots[i, 1] + SpawnHeight).transform;
+        for (int i = 0; i < points.Length; i++) points[i] = B.At(B.Obj("Spawn Point " + (i + 1), stage), spots[i, 0], spots[i, 1]).transform;
         B.Add<Stage_Manager>(stage, s =>
         {
             s.E = Prefabs.Enemy; s.A_point = Prefabs.AccessPoint; s.W_point = Prefabs.WeaponBlock; s.SpawnPoints = points;

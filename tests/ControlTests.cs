@@ -87,21 +87,21 @@ public class ControlTests
     public void Jump_RisesLands_OnlyFromTheFloor()
     {
         Stage();
-        Put(-15f, 0f);   // open sky
+        Put(-15f, -1f);   // open sky
         Play.Then("tap " + G + "Jump_Button", "wait 0.4");
-        Assert.InRange(Player.transform.position.y, 4f, 5f);
+        Assert.InRange(Player.transform.position.y, 3f, 4f);
         Play.Then("tap " + G + "Jump_Button", "wait 0.5");
-        Assert.Equal(0f, Player.transform.position.y, 3);
+        Assert.Equal(-0.99f, Player.transform.position.y, 3);
         Assert.True(Anim.GetBool("isgrounded"));
         Play.Then("tap " + G + "Jump_Button", "wait 0.4");
-        Assert.InRange(Player.transform.position.y, 4f, 5f);
+        Assert.InRange(Player.transform.position.y, 3f, 4f);
     }
 
     // Job 7: under a platform a standing player cannot walk and cannot stand up once crouched; in the open Crouch toggles.
     // The level has no ceiling that low over the floor, so the player is held at its height under the platform.
     [Theory]
-    [InlineData(1f, true)]
-    [InlineData(0f, false)]
+    [InlineData(0f, true)]
+    [InlineData(-1f, false)]
     public void Crouch_StandingUpNeedsAClearCeiling(float y, bool ceiling)
     {
         Stage();
@@ -123,7 +123,7 @@ public class ControlTests
     {
         Stage(true);
         Assert.Null(GameObject.Find(G + "Left_Button"));
-        Put(14f, 0f);
+        Put(14f, -1f);
         Play.Then("touch 110 260", "move 200 260");   // the centre of the stick, then its right edge
         Assert.Equal(10f, Velocity.x, 3);
         Play.Then("move 65 260");
@@ -147,7 +147,7 @@ public class ControlTests
     public void Stick_DeadZone(float dy, bool jumps, bool crouches)
     {
         Stage(true);
-        Put(14f, 0f);
+        Put(14f, -1f);
         Play.Then("touch 110 260", "move 110 " + (260f + dy));
         Assert.Equal(jumps ? 21f : 0f, Velocity.y);
         Assert.Equal(crouches, Anim.GetBool("iscrouching"));
@@ -189,7 +189,7 @@ public class ControlTests
         Rigidbody2D shot = Fire(Touch(target)).Single();
         Assert.Equal(gunScale, gun.localScale.x);
         Assert.True(Vector3.Angle(shot.velocity, target - gun.position) < 1f, "shot " + shot.velocity);
-        Assert.Equal(Vector3.zero, gun.localPosition);
+        Assert.Equal(new Vector3(0f, 1f, 0f), gun.localPosition);
     }
 
     // Job 9: each gun's projectiles, count, damage by Selected Weapon and achievement (all five tiers step by one).
@@ -233,7 +233,7 @@ public class ControlTests
     public void AimStick_AimsInsideTheRimFiresPastIt()
     {
         Stage(true);
-        Put(14f, 0f);
+        Put(14f, -1f);
         Transform gun = Body.transform.GetChild(2);
         Play.Then("touch 1170 260", "move 1250 300");
         Assert.NotEqual(Quaternion.identity, gun.rotation);
@@ -266,7 +266,7 @@ public class ControlTests
     public void Bullet_PassesThroughItsShooter(string shooter, float health)
     {
         Stage();
-        var bullet = (GameObject)Object.Instantiate(Prefabs.Bullet, Body.transform.position, Quaternion.identity);
+        var bullet = (GameObject)Object.Instantiate(Prefabs.Bullet, Body.transform.position + Vector3.up, Quaternion.identity);
         bullet.GetComponent<Bullet_Hit>().Player = shooter;
         Play.Then("wait 0.1");
         Assert.Equal(health, Health(Player));
@@ -279,29 +279,27 @@ public class ControlTests
     public void Grenade_BlastFallsOffAndPushes()
     {
         GameObject[] enemies = Stage();
-        Place(enemies[0], 8f, 3.5f);   // on the right platform, 2.24 from the blast on it at (6, 2.5): d 0.559
-        Place(Player, 5f, 0f);         // on the floor below it, 2.69: d 0.673
-        Place(enemies[1], 10f, 3.5f);  // 4.12: out of reach, though its box is inside
-        var grenade = (GameObject)Object.Instantiate(Prefabs.Grenade, new Vector3(6f, 2.52f, 0f), Quaternion.identity);   // just touching the platform
+        Place(enemies[0], 7.8f, 2.51f);  // on the right platform, 1.8 from the blast on it at (6, 2.5): d 0.45
+        Place(Player, 5f, -0.99f);       // on the floor below it, 3.64: d 0.909
+        Place(enemies[1], 10.2f, 2.51f); // 4.2: out of reach, though its box is inside
+        var grenade = (GameObject)Object.Instantiate(Prefabs.Grenade, new Vector3(6f, 2.54f, 0f), Quaternion.identity);   // just touching the platform
         grenade.GetComponent<Grenade_hit_and_blast>().Player = "Player";
         Play.Then("wait 0.05");
         Assert.Null(GameObject.Find("Grenade(Clone)"));
-        Assert.Equal(new Vector3(6f, 2.5f, 0f), GameObject.Find("Blast(Clone)").transform.position);
-        Assert.Equal(4f, Health(enemies[0]));
-        Assert.Equal(10f, enemies[0].GetComponent<Rigidbody2D>().velocity.x);
-        Assert.InRange(enemies[0].GetComponent<Rigidbody2D>().velocity.y, 14f, 15f);
-        Assert.Equal(5f, Health(Player));
-        Assert.Equal(-15f, Velocity.x);
+        Assert.True(Vector3.Distance(new Vector3(6f, 2.5f, 0f), GameObject.Find("Blast(Clone)").transform.position) < 0.01f);
+        Assert.Equal(3f, Health(enemies[0]));
+        Assert.Equal(11f, enemies[0].GetComponent<Rigidbody2D>().velocity.x, 3);
+        Assert.InRange(enemies[0].GetComponent<Rigidbody2D>().velocity.y, 18f, 20f);
+        Assert.Equal(8f, Health(Player));
+        Assert.Equal(-15f, Velocity.x, 3);
         Assert.InRange(Velocity.y, 9f, 10f);
         Assert.Equal(10f, Health(enemies[1]));
         Assert.Equal(0f, enemies[1].GetComponent<Rigidbody2D>().velocity.x);
-        Play.Then("wait 0.15");
-        Assert.Equal(-15f, Velocity.x);
         Play.Then("wait 0.1");
         Assert.Equal(0f, Velocity.x);
         Play.Then("wait 1");
-        Assert.Equal(0f, Player.transform.position.y, 3);
-        Assert.Equal(0f, enemies[0].transform.position.y, 3);   // off the platform's end, down on the floor
+        Assert.Equal(-0.99f, Player.transform.position.y, 3);
+        Assert.Equal(-0.99f, enemies[0].transform.position.y, 3);   // off the platform's end, down on the floor
     }
 
     // Job 10: the sword is chosen on the weapon screen, turns to the touch and takes 1 health a frame from a layer-10

@@ -277,16 +277,16 @@ public class MultiplayerTests
         Assert.Equal("Player 2 - 1K 0D", Text(List + 2));
     }
 
-    // Seed 6 puts the point on the right platform at (7, 3.5): from the host's spawn at the origin, a jump and a walk right.
+    // Seed 6 puts the point on the right platform at (7, 2.5): from the host's spawn at the origin, a drop to the floor, a jump and a walk right.
     [Fact]
     public void Mode2_StandingOnThePointRunsTheCaptureClock_LeavingClearsIt()
     {
         Play.From("tap Ui/Canvas/Main/Multiplayer");
         UnityEngine.Random.InitState(6);
         Play.Then(Host(2).Skip(1).ToArray());
-        Assert.Equal(0f, Vector3.Distance(new Vector3(7f, 3.5f, 0f), Play.Find("Access Point(Clone)").transform.position), 2);
-        Play.Then("tap " + Gui + "Jump_Button", "press " + Gui + "Right_Button", "wait 0.7", "release " + Gui + "Right_Button", "wait 1.1");
-        Assert.Equal(3.5f, P.transform.position.y, 3);   // landed on the platform
+        Assert.Equal(0f, Vector3.Distance(new Vector3(7f, 2.5f, 0f), Play.Find("Access Point(Clone)").transform.position), 2);
+        Play.Then("wait 0.3", "tap " + Gui + "Jump_Button", "press " + Gui + "Right_Button", "wait 0.7", "release " + Gui + "Right_Button", "wait 1.1");
+        Assert.Equal(2.51f, P.transform.position.y, 3);   // landed on the platform
         Assert.True(GM.onAccessPoint);
         Assert.Equal("1:14", Text("Ui/Canvas/Score/Score"));
         Play.Then("press " + Gui + "Left_Button", "wait 0.2", "release " + Gui + "Left_Button", "wait 0.1");
@@ -307,7 +307,7 @@ public class MultiplayerTests
         Assert.Equal(6, Play.Get<Weapon_Select_In_Player>("Player").selected_Weapon);
         Assert.False(Play.Get<Weapn_Select_Screen>(Gui + "Weapon_Select_Button").enabled);
         GameObject block = Play.Find("Weapon Block(Clone)");
-        Assert.Equal(0f, Vector3.Distance(new Vector3(-6f, 0f, 0f), block.transform.position), 2);   // on the floor
+        Assert.Equal(0f, Vector3.Distance(new Vector3(-6f, -1f, 0f), block.transform.position), 2);   // on the floor
         int weapon = block.GetComponent<Player_Pick_Weapon>().weapon_sprite.Length;   // six sprites
         Play.Then("press " + Gui + "Left_Button", "wait 0.55", "release " + Gui + "Left_Button");
         Assert.False(block);

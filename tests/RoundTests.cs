@@ -23,7 +23,9 @@ public class RoundTests
     static Vector2 Velocity(Component c) { return c.transform.root.GetComponent<Rigidbody2D>().velocity; }
     static int Shots() { return Object.FindObjectsOfType<Bullet_Hit>().Count(b => b.Player == "Enemy") + Object.FindObjectsOfType<Grenade_hit_and_blast>().Count(b => b.Player == "Enemy"); }
     static bool Ended() { return Play.Get<Animator>("Ui").GetBool("Dead"); }
-    static readonly Vector3[] Spawns = { new Vector3(-14, 0), new Vector3(-6, 0), new Vector3(6, 0), new Vector3(14, 0), new Vector3(-7, 3.5f), new Vector3(7, 3.5f) };
+    static readonly Vector3[] Spawns = { new Vector3(-14, -1), new Vector3(-6, -1), new Vector3(6, -1), new Vector3(14, -1), new Vector3(-7, 2.5f), new Vector3(7, 2.5f) };
+    // At a spawn point, or standing on the floor there.
+    static void AtASpawn(Transform t) { Assert.Contains(Spawns, s => Vector3.Distance(s, t.root.position) < 0.02f); }
 
     // Job 11: the enemy wears a look and holds a weapon, walks toward the player, stops in range and shoots.
     [Fact]
@@ -39,13 +41,13 @@ public class RoundTests
         foreach (var other in Enemies().Skip(1)) other.transform.root.gameObject.SetActive(false);
         Player_Health p = Body("Player");
         // Top platform (surface y 5.5): the enemy stands on it, the player (off the level) is level with it as it starts to fall.
-        Put(e, 2f, 6.5f); Put(p, -25f, 6.5f);
+        Put(e, 2f, 5.51f); Put(p, -25f, 5.51f);
         Play.Then("wait 0.1");
         Assert.Equal(-10f, Velocity(e).x);
         Assert.False(e.inrange);
         Assert.Equal(0, Shots());
-        Put(p, e.transform.position.x + 2f, 6.5f);
-        Play.Then("wait 0.02");
+        Put(p, e.transform.position.x + 2f, 5.51f);
+        Play.Then("wait 0.01");   // one frame: a grenade fired this close bursts on the next
         Assert.True(e.inrange);
         Assert.Equal(0f, Velocity(e).x);
         Assert.True(Shots() > 0);
@@ -64,38 +66,38 @@ public class RoundTests
         {
             foreach (Enemy_Movement_AI x in all) x.transform.root.gameObject.SetActive(x == e);
             float r = range[e.transform.root.GetComponent<Animator>().GetInteger("Selected Weapon")];
-            Put(e, -5f, 0f); Put(p, r - 5.2f, 0.5f);
+            Put(e, -5f, -0.99f); Put(p, r - 5.2f, -0.49f);
             Play.Then("wait 0.01");
             Assert.True(e.inrange);
-            Put(e, -5f, 0f); Put(p, r - 4.8f, 0.5f);
+            Put(e, -5f, -0.99f); Put(p, r - 4.8f, -0.49f);
             Play.Then("wait 0.01");
             Assert.False(e.inrange);
-            // Under the top platform (y 5 to 5.5), nearer than any gun's range.
-            int shots = Shots();
-            Put(e, 0f, 6.5f); Put(p, 0f, 4.2f);
+            // Under the top platform (y 5 to 5.5), nearer than any gun's range; the shots in flight are cleared first.
+            foreach (Rigidbody2D s in Object.FindObjectsOfType<Rigidbody2D>().Where(s => s.GetComponent<Bullet_Hit>() || s.GetComponent<Grenade_hit_and_blast>())) Object.DestroyImmediate(s.gameObject);
+            Put(e, 0f, 5.51f); Put(p, 0f, 3f);
             Play.Then("wait 0.5");
             Assert.False(e.inrange);
-            Assert.Equal(shots, Shots());
+            Assert.Equal(0, Shots());
         }
     }
 
     // Below the player it takes the drop zone whose way to the player is shortest, even when the player is the other way;
-    // walking into a climb zone it jumps there and holds its height (the example level's climb zones are taller than the jump's first step).
+    // with the player on a platform it walks to a climb zone, jumps there and lands on the player's platform.
     [Fact]
-    public void Enemy_HeadsForTheBestDropZone_AndJumpsInAClimbZone()
+    public void Enemy_HeadsForTheBestDropZone_AndClimbsToThePlayersPlatform()
     {
         Round(0);
         Enemy_Movement_AI e = Enemies()[0];
         foreach (var other in Enemies().Skip(1)) other.transform.root.gameObject.SetActive(false);
         Player_Health p = Body("Player");
-        Put(e, 5f, 3.5f); Put(p, 6f, 0f);
+        Put(e, 5f, 2.51f); Put(p, 6f, -0.99f);
         Play.Then("wait 0.1");
         Assert.Equal(-10f, Velocity(e).x);
-        Put(e, -16f, 0f); Put(p, -7f, 3.5f);
-        Play.Then("wait 0.6");
-        Assert.Equal(RigidbodyConstraints2D.FreezePositionY, e.transform.root.GetComponent<Rigidbody2D>().constraints);
-        Assert.InRange(e.transform.position.x, -12.5f - 0.5f, -11.5f + 0.5f);
-        Assert.True(e.transform.position.y > 0f);
+        Put(e, -18f, -0.99f); Put(p, -7f, 2.51f);
+        Play.Then("wait 2");
+        Assert.Equal(RigidbodyConstraints2D.FreezeRotation, e.transform.root.GetComponent<Rigidbody2D>().constraints);
+        Assert.InRange(e.transform.position.x, -11f, -3f);
+        Assert.Equal(2.51f, e.transform.position.y, 2);
     }
 
     // A dead enemy respawns with full health at a spawn point; every fifth kill adds an enemy, five at most.
@@ -105,12 +107,13 @@ public class RoundTests
         Round(0);
         Player_Health e = Enemies()[0].GetComponent<Player_Health>();
         var sm = Play.Get<Stage_Manager>("Stage");
+        Put(Body("Player"), 0f, 50f);   // out of every gun's range, so no blast kills an enemy on the way
         for (int kill = 1; kill <= 20; kill++)
         {
             Put(e, 0f, 20f);
             e.Decrease_Health(10f);
             Assert.Equal(10f, e.playerHealth);
-            Assert.Contains(e.transform.root.position, Spawns);
+            AtASpawn(e.transform);
             Assert.Equal(System.Math.Min(5, 2 + kill / 5), sm.enemy_no);
             Play.Then("wait 0.02");
             Assert.Equal(sm.enemy_no, Enemies().Length);
@@ -125,10 +128,11 @@ public class RoundTests
         Round(0);
         Assert.Equal("Stage", EngineHost.ActiveScene);
         Assert.Equal(new Color(0.35f, 0.6f, 0.85f, 1f), Camera.main.backgroundColor);   // the stage's r, g, b, a fields
-        Assert.Contains(Play.Find("Player").transform.position, Spawns);
+        AtASpawn(Play.Find("Player").transform);
         Assert.Equal(2, Enemies().Length);
         Assert.Equal(1, InterstitialAd.Last.Loads);
         Assert.Equal("0-1:44-0", Text("Ui/Canvas/Score/Score"));
+        Calm();
         Play.Then("wait 1");
         Assert.Equal("0-1:43-0", Text("Ui/Canvas/Score/Score"));
         Assert.False(Ended());
@@ -167,13 +171,13 @@ public class RoundTests
         Player_Health e = Enemies()[0].GetComponent<Player_Health>(), p = Body("Player");
         for (int i = 0; i < 7; i++) e.Decrease_Health(10f);
         p.Decrease_Health(10f);
-        Assert.Contains(p.transform.parent.position, Spawns);
+        AtASpawn(p.transform);
         Assert.Equal(10f, p.playerHealth);
         Calm();
         p.Decrease_Health(3f);
-        Put(p, 20f, 0f);   // near the floor's right end (x 22)
+        Put(p, 20f, -0.99f);   // near the floor's right end (x 22)
         Play.Then("press Ui/GUI user Controlls/Right_Button", "wait 0.4", "release Ui/GUI user Controlls/Right_Button", "wait 0.8");
-        Assert.Contains(Spawns, s => Vector3.Distance(s, p.transform.parent.position) < 0.01f);
+        AtASpawn(p.transform);
         Assert.Equal(10f, p.playerHealth);
         Assert.Equal("2-1:43-7", Text("Ui/Canvas/Score/Score"));
         Play.Then("wait 58");
@@ -201,12 +205,13 @@ public class RoundTests
         PlayGamesPlatform.Instance.Scores.Clear();
         Player_Health e = Enemies()[0].GetComponent<Player_Health>(), p = Body("Player");
         for (int i = 0; i < 7; i++) e.Decrease_Health(10f);
+        Calm();   // no enemy's blast kills one after this
         Play.Then("wait 0.1");
         Assert.False(Ended());
         p.Decrease_Health(p.playerHealth);
         Play.Then("wait 0.02");
         Assert.True(Ended());
-        Assert.Contains(p.transform.parent.position, Spawns);
+        AtASpawn(p.transform);
         Assert.Equal("1-7", Text("Ui/Canvas/Score/Score"));
         Assert.Equal("Player Score - 7", Text("Ui/Canvas/Result/PlayerScore"));
         Assert.Equal("Score - 7.00", Text("Ui/Canvas/Result/Score"));

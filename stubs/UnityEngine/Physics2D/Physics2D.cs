@@ -33,7 +33,9 @@ namespace UnityEngine
     public static class Physics2D
     {
         const int DefaultRaycastLayers = ~(1 << 2);
-        const float Friction = 0.4f, Skin = 1e-3f;   // the default material's friction; boxes this close count as touching
+        // The default material's friction; a pushed-out body rests this far from a box (the contact offset), and boxes
+        // within twice that count as touching.
+        const float Friction = 0.4f, Offset = 0.01f, Skin = 2f * Offset;
         public static Vector2 gravity = new Vector2(0f, -9.81f);
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -159,8 +161,8 @@ namespace UnityEngine
 
         static bool Ignored(Collider2D a, Collider2D b) { return ignored.Contains((a, b)) || ignored.Contains((b, a)); }
 
-        // Moves the body out of a solid box by the shortest way, along one axis, and stops it on that axis; standing on
-        // the box, friction slows its sideways slide.
+        // Moves the body out of a solid box by the shortest way, along one axis, to the contact offset, and stops it on
+        // that axis; standing on the box, friction slows its sideways slide.
         static void PushOut(Rigidbody2D rb, Collider2D c, Collider2D s, float dt)
         {
             Vector2 lo, hi, slo, shi;
@@ -171,7 +173,7 @@ namespace UnityEngine
             Vector2 push = new Vector2(up.x < down.x ? up.x : -down.x, up.y < down.y ? up.y : -down.y);
             int k = Mathf.Abs(push.x) < Mathf.Abs(push.y) ? 0 : 1;
             Vector3 p = rb.transform.position;
-            p[k] += push[k];
+            p[k] += push[k] + Mathf.Sign(push[k]) * Offset;
             rb.transform.position = p;
             rb.velocity[k] = 0f;
             if (k == 1 && push.y > 0f) rb.velocity.x -= Mathf.Sign(rb.velocity.x) * Mathf.Min(Mathf.Abs(rb.velocity.x), Friction * -gravity.y * rb.gravityScale * dt);
