@@ -40,6 +40,9 @@ public static class Program
 
     static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+    /// <summary>The screen finger: the first, or another one when a number (1..3) follows the command's words at i.</summary>
+    static int Finger(string[] words, int i) { return ScreenFinger + (words.Length > i && words[i] != "" ? int.Parse(words[i]) : 0); }
+
     /// <summary>The object at a path ("A/B/C"), active or not.</summary>
     public static GameObject Find(string path)
     {
@@ -81,9 +84,9 @@ public static class Program
             case "release":
                 if (!held.TryGetValue(rest, out int f)) return "not pressed: " + rest;
                 held.Remove(rest); Input.EndTouch(f); EngineHost.Frame(); return "released " + rest;
-            case "touch": Input.BeginTouch(ScreenFinger, new Vector2(F(xy[0]), F(xy[1]))); EngineHost.Frame(); return "touching";
-            case "move": Input.MoveTouch(ScreenFinger, new Vector2(F(xy[0]), F(xy[1]))); EngineHost.Frame(); return "moved";
-            case "lift": Input.EndTouch(ScreenFinger); EngineHost.Frame(); return "lifted";
+            case "touch": Input.BeginTouch(Finger(xy, 2), new Vector2(F(xy[0]), F(xy[1]))); EngineHost.Frame(); return "touching";
+            case "move": Input.MoveTouch(Finger(xy, 2), new Vector2(F(xy[0]), F(xy[1]))); EngineHost.Frame(); return "moved";
+            case "lift": Input.EndTouch(Finger(xy, 0)); EngineHost.Frame(); return "lifted";
             case "key":
                 int frames = xy.Length > 1 ? int.Parse(xy[1]) : 1;
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), xy[0]), frames);

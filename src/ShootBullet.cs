@@ -86,11 +86,11 @@ public class ShootBullet : TouchLogic {
 				aimrotation.x = aimrotation.y = 0f;
 				mytrans.rotation = aimrotation;
 				}
-		}
 		// The tracked finger is recorded even when aiming is skipped for button mode, so
 		// TouchEnded can still match the same finger.
 		this.thisfingerid = currentTouch;
         this.isPressed = true;
+		}
     }
 
 	/// <summary>

@@ -171,6 +171,9 @@ public class ControlTests
         Assert.Empty(Shots());
         Play.Then("lift");
         Assert.Single(Shots());
+        List<Rigidbody2D> before = Shots();
+        Play.Then("wait 0.5", "touch 900 560", "touch 300 200 1", "lift");   // a second finger takes neither the aim nor the shot
+        Assert.Single(Shots().Except(before));
     }
 
     // Issue 4 and job 9: the gun turns to the touch on either side of either facing; the shot flies at the touch point,

@@ -158,6 +158,10 @@ public class MultiplayerTests
         Assert.All(shots, b => { Assert.Equal(1, b.person_no); Assert.Equal(7f, b.decrease_amount); });
         Play.Then("touch 900 600", "lift");   // within the 0.15 s cooldown: no shot
         Assert.Equal(2, Object.FindObjectsOfType<Bullet_Hit>().Length);
+        Play.Then("wait 0.2", "touch 900 600", "touch 300 200 1");
+        int n = Object.FindObjectsOfType<Bullet_Hit>().Length;
+        Play.Then("lift");   // a second finger takes neither the aim nor the shot
+        Assert.Equal(n + 2, Object.FindObjectsOfType<Bullet_Hit>().Length);
     }
 
     // The aim stick's aim reaches the other copies, as a touch's does: the sword's (mode 3) and a throwable's.
@@ -337,8 +341,9 @@ public class MultiplayerTests
         Player_SyncController copy = Other(true, 8f);
         Play.Then("tap " + Gui + "Perk_2");
         Assert.Equal(15, P.GetComponent<Player_SyncWeaponAndShoot>().weaponSelected);
-        Play.Then("touch 900 500", "move 900 600", "lift");
+        Play.Then("touch 900 500", "touch 300 200 1", "move 900 600", "lift");   // a second finger takes neither the aim nor the throw
         Assert.Equal(2, Object.FindObjectsOfType<mine>().Length);   // thrown, and replayed on the copy
+        Play.Then("lift 1");
         Assert.All(Object.FindObjectsOfType<mine>(), x => Assert.Equal(1, x.person_no));
         Assert.Equal(1, P.GetComponent<Weapon_Select_In_Player>().selected_Weapon);
         Assert.Throws<System.ArgumentException>(() => Play.Find(Gui + "Perk_2"));   // once only
