@@ -41,8 +41,9 @@ public class FaceBool_Page : TouchLogic
             {
                 Debug.Log("periya_punda");
             }
-            // Uses the reference found in Start; the Find above only logs.
-            google_play.GetComponent<Google_Play_Manager>().AchievementAlphaVisit();
+            // Otherwise the reference found in Start reports the visit.
+            else
+                google_play.GetComponent<Google_Play_Manager>().AchievementAlphaVisit();
             StartCoroutine(OpenFacebookPage());
         }
     }
@@ -53,6 +54,7 @@ public class FaceBool_Page : TouchLogic
     /// </summary>
     private IEnumerator OpenFacebookPage()
     {
+        leftApp = false;
         Application.OpenURL("fb://page/000000000000000");
         yield return new WaitForSeconds(1);
         if (leftApp)
@@ -66,7 +68,7 @@ public class FaceBool_Page : TouchLogic
     }
     void OnApplicationPause()                                                          
     {
-        // Any pause sets this, and the coroutine clears it after reading.
+        // Any pause sets this; the coroutine clears it before the app link and after reading.
         leftApp = true;
     }
 

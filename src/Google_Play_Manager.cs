@@ -51,12 +51,16 @@ public class Google_Play_Manager : MonoBehaviour
     }
     /// <summary>
     /// The int overload handles modes 1 and 3; an int argument picks this overload, so mode 0 or 2
-    /// passed as int reports nothing.
+    /// passed as int goes on to the long overload.
     /// </summary>
     public void ValueTLeaderBoard(int mode, int val)
     {
         switch (mode)
         {
+            case 0:
+            case 2:
+                ValueTLeaderBoard(mode, (long)val);
+                break;
             case 1:
                 Social.ReportScore(val, "LEADERBOARD_KILLS_ID", success =>
                 {      });

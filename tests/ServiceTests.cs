@@ -136,6 +136,12 @@ public class ServiceTests
         Assert.Equal("fb://page/000000000000000", Application.OpenedUrls.Last());
         Play.Then("tap Ui/Canvas/GooglePlay/Facebook", "wait 1.2");   // the pause was used up
         Assert.Equal("https://www.facebook.com/examplestudio", Application.OpenedUrls.Last());
+        Play.Find("Ui/Canvas/GooglePlay/Facebook").SendMessage("OnApplicationPause");   // a pause before the press is not the app opening
+        Play.Then("tap Ui/Canvas/GooglePlay/Facebook", "wait 1.2");
+        Assert.Equal("https://www.facebook.com/examplestudio", Application.OpenedUrls.Last());
+        Object.DestroyImmediate(Play.Find("Google Play Manager"));   // without the manager the page still opens
+        Play.Then("tap Ui/Canvas/GooglePlay/Facebook");
+        Assert.Equal("fb://page/000000000000000", Application.OpenedUrls.Last());
     }
 
     // Job 21 (ShootBullet, ShootBullet_M): each rifle shot adds one step to all five rifle tiers; a release within the cooldown fires nothing.
@@ -167,6 +173,8 @@ public class ServiceTests
         Assert.Single(Gpg.Scores);
         Assert.Equal(deaths, Gpg.Increments.GetValueOrDefault("ACHIEVEMENT_DEATHCOUNT_MASTER_ID"));
         Assert.Equal(kills, Gpg.Increments.GetValueOrDefault("ACHIEVEMENT_KILLS_APPRENTICE_ID"));
+        Play.Get<Google_Play_Manager>("Google Play Manager").ValueTLeaderBoard(0, 7);   // an int score reaches the same board
+        Assert.Equal(7L, Gpg.Scores["LEADERBOARD_STAGES_PASSED_ID"]);
     }
 
     // Job 21: a round that ends with the player's death reports to its mode's leaderboard, the int ratio
