@@ -21,6 +21,7 @@ public class Enemy_Movement_AI : MonoBehaviour
     bool isgrounded;
     bool iscrouching;
     bool restruct_move;
+    int restruct_blocks;
     bool definatelycrouch;
     bool gotdirection;
     float speed = 10f;
@@ -679,17 +680,18 @@ public class Enemy_Movement_AI : MonoBehaviour
     }
 
     /// <summary>
-    /// Blocks Move for dt seconds; overlapping calls each clear the flag when their own wait ends.
+    /// Blocks Move for dt seconds; overlapping calls keep it blocked until the last wait ends.
     /// </summary>
     public void set_restruct_movement(float dt)
     {
         restruct_move = true;
+        restruct_blocks++;
         StartCoroutine(restruct_move_no_vel(dt));
     }
     IEnumerator restruct_move_no_vel(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        restruct_move = false;
+        if (--restruct_blocks == 0) restruct_move = false;
 
     }
 }

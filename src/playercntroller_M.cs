@@ -27,6 +27,7 @@ public class playercntroller_M : MonoBehaviour
     private float speed = 10f;
     private float jumpvelocity = 21f;
     bool restruct_move = false;
+    int restruct_blocks;
     /// <summary>
     /// Each call multiplies again, so perks stack. Two calls give 21 * 1.1 * 1.1, about 25.4.
     /// </summary>
@@ -214,18 +215,19 @@ public class playercntroller_M : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each call starts its own timer. The first timer to finish clears the flag, even if later
-	/// calls asked for longer.
+	/// Each call starts its own timer. The last timer to finish clears the flag, so a later call
+	/// that asked for longer is kept.
 	/// </summary>
 	public void set_restruct_movement (float dt) {
 	restruct_move = true;
+	restruct_blocks++;
 	StartCoroutine (restruct_move_no_vel (dt));
 	}
 
 
 	IEnumerator restruct_move_no_vel (float waitTime) {
 		yield return new WaitForSeconds (waitTime);
-		restruct_move = false;
+		if (--restruct_blocks == 0) restruct_move = false;
 	}
 
 }

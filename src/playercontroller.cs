@@ -20,6 +20,7 @@ public class playercontroller : MonoBehaviour {
 	private animatorcontroller myanim;
 	private bool isgrounded;
 	private bool restruct_move;
+	private int restruct_blocks;
 
 	//if you can move in air
 	private bool canmoveinair = true;
@@ -137,16 +138,17 @@ public class playercontroller : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Blocks Move for dt seconds; calls that overlap let the earliest coroutine clear the lock.
+	/// Blocks Move for dt seconds; calls that overlap keep the lock until the last wait ends.
 	/// </summary>
 	public void set_restruct_movement(float dt){
 		restruct_move = true;
+		restruct_blocks++;
 		StartCoroutine (restruct_move_no_vel (dt));
 	}
 
 	IEnumerator restruct_move_no_vel(float waitTime){
 		yield return new WaitForSeconds (waitTime);
-		restruct_move = false;
+		if (--restruct_blocks == 0) restruct_move = false;
 
 	}
 }
