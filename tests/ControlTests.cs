@@ -356,12 +356,16 @@ public class ControlTests
         Assert.Equal(before + 1, Increments("ACHIEVEMENT_SWORD_APPRENTICE_ID"));
     }
 
-    // Job 10: an enemy's blade takes 1 health from a layer-8 body along it at most once each 0.1 s.
-    [Fact]
-    public void EnemySword_CutsPlayersEveryTenthOfASecond()
+    // Job 10: an enemy's blade takes 1 health from a layer-8 body along it at most once each 0.1 s, facing either way,
+    // and stays where it is.
+    [Theory]
+    [InlineData(1f)]
+    [InlineData(-1f)]
+    public void EnemySword_CutsPlayersEveryTenthOfASecond(float walk)
     {
         GameObject enemy = Stage()[0];
         enemy.GetComponent<Animator>().SetInteger("Selected Weapon", 6);
+        enemy.GetComponentInChildren<animatorcontroller>().updatespeed(walk);
         Play.Then("wait 0.05");
         float face = enemy.GetComponentInChildren<animatorcontroller>().artscalecach.x;
         Vector3 p = Body.transform.position;
@@ -371,5 +375,7 @@ public class ControlTests
             if (Health(Player) != h) { cuts.Add(Time.time); Assert.Equal(h - 1f, Health(Player)); h = Health(Player); }
         Assert.Equal(5, cuts.Count);
         for (int i = 1; i < cuts.Count; i++) Assert.InRange(cuts[i] - cuts[i - 1], 0.099f, 0.15f);
+        Assert.Equal(walk, face);
+        Assert.Equal(new Vector3(0f, 1f, 0f), enemy.GetComponentInChildren<SwordHit_E>(true).transform.localPosition);
     }
 }

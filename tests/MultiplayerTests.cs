@@ -156,6 +156,7 @@ public class MultiplayerTests
         Bullet_Hit[] shots = Object.FindObjectsOfType<Bullet_Hit>();
         Assert.Equal(2, shots.Length);   // the host's shot and its replay on the copy
         Assert.All(shots, b => { Assert.Equal(1, b.person_no); Assert.Equal(7f, b.decrease_amount); });
+        Assert.Equal(new Vector3(0f, 1f, 0f), Play.Get<Transform>("Player/Player_Body/Stickman_gun_0").localPosition);   // fired facing left, the gun stays
         Play.Then("touch 900 600", "lift");   // within the 0.15 s cooldown: no shot
         Assert.Equal(2, Object.FindObjectsOfType<Bullet_Hit>().Length);
         Play.Then("wait 0.2", "touch 900 600", "touch 300 200 1");
@@ -213,16 +214,25 @@ public class MultiplayerTests
         Assert.Equal(10f, Health(P).playerHealth, 1);   // respawned with mode 0's health
     }
 
-    [Fact]
-    public void SwordHitsFromAnotherPlayer_Kill_AndCreditIt()
+    // The other player's art facing right or left, its blade turned with it or back; it cuts the way the two point.
+    [Theory]
+    [InlineData(1f, 1f)]
+    [InlineData(-1f, 1f)]
+    [InlineData(-1f, -1f)]
+    public void SwordHitsFromAnotherPlayer_Kill_AndCreditIt(float face, float blade)
     {
         Play.From(Host());
         Player_SyncController two = Other(false, -1f);
+        two.GetComponentInChildren<animatorcontroller>().updatespeed(face);
+        Transform sword = two.transform.Find("Player_Body/Sword");
+        sword.localScale = new Vector3(blade, 1f, 1f);
+        two.transform.position = P.transform.position - new Vector3(face * blade, 0f, 0f);
         two.GetComponent<Animator>().SetInteger("Selected Weapon", 6);
         Play.Then("wait 0.3");   // 1 a fixed step: ten of the host's 10
         Assert.Equal(2, P.lastHit);
         Assert.Equal(new[] { 1, 0 }, P.death.ToArray());
         Assert.Equal(new[] { 0, 1 }, P.kill.ToArray());
+        Assert.Equal(new Vector3(0f, 1f, 0f), sword.localPosition);   // the blade stays where it is
     }
 
     [Theory]

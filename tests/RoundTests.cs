@@ -51,6 +51,14 @@ public class RoundTests
         Assert.True(e.inrange);
         Assert.Equal(0f, Velocity(e).x);
         Assert.True(Shots() > 0);
+        Transform gun = e.transform.GetChild(weapon + 1);
+        Vector3 at = gun.localPosition;
+        foreach (var s in Object.FindObjectsOfType<Rigidbody2D>().Where(s => s.GetComponent<Bullet_Hit>() || s.GetComponent<Grenade_hit_and_blast>())) Object.DestroyImmediate(s.gameObject);
+        Put(p, e.transform.position.x - 2f, 5.51f);   // on its left: the art turns, and the gun stays where it is as it fires
+        for (int i = 0; i < 900 && Shots() == 0; i++) EngineHost.Frame();
+        Assert.Equal(-1f, e.GetComponent<animatorcontroller>().artscalecach.x);
+        Assert.True(Shots() > 0);
+        Assert.Equal(at, gun.localPosition);
     }
 
     // Each weapon's range (Selected Weapon 1..6), counted only with no floor between the two; the gun fires only in range.

@@ -92,7 +92,9 @@ public class ServiceTests
         Assert.Equal(perk, sync.weaponSelected);
         Assert.True(Exists("Player/Player_Body/" + (twoPerks ? "Stun" : "Grenade")));
         Assert.False(Exists(Gui + "Perk_1"));   // used once
-        Play.Then("touch 900 400", "lift");
+        Transform control = Play.Find("Player/Player_Body/" + (twoPerks ? "Stun" : "Grenade")).transform;
+        Play.Then("tap " + Gui + "Left_Button", "touch 900 400", "lift");   // thrown facing left, the control stays at the hand
+        Assert.Equal(Vector3.zero, control.localPosition);
         Assert.Equal(1, Count(twoPerks ? "Flash Bomb(Clone)" : "Hand Grenade(Clone)"));
         Assert.Equal(2, Play.Get<Weapon_Select_In_Player>("Player").selected_Weapon);
         Assert.Equal(2, sync.weaponSelected);
