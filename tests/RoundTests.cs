@@ -22,6 +22,8 @@ public class RoundTests
     static Player_Health Body(string root) { return Play.Find(root).GetComponentInChildren<Player_Health>(); }
     static Vector2 Velocity(Component c) { return c.transform.root.GetComponent<Rigidbody2D>().velocity; }
     static int Shots() { return Object.FindObjectsOfType<Bullet_Hit>().Count(b => b.Player == "Enemy") + Object.FindObjectsOfType<Grenade_hit_and_blast>().Count(b => b.Player == "Enemy"); }
+    // Removes every projectile in flight, the player's and the enemies'.
+    static void ClearShots() { foreach (Rigidbody2D s in Object.FindObjectsOfType<Rigidbody2D>().Where(s => s.GetComponent<Bullet_Hit>() || s.GetComponent<Grenade_hit_and_blast>())) Object.DestroyImmediate(s.gameObject); }
     static bool Ended() { return Play.Get<Animator>("Ui").GetBool("Dead"); }
     static readonly Vector3[] Spawns = { new Vector3(-14, -1), new Vector3(-6, -1), new Vector3(6, -1), new Vector3(14, -1), new Vector3(-7, 2.5f), new Vector3(7, 2.5f) };
     // At a spawn point, or standing on the floor there.
@@ -53,7 +55,7 @@ public class RoundTests
         Assert.True(Shots() > 0);
         Transform gun = e.transform.GetChild(weapon + 1);
         Vector3 at = gun.localPosition;
-        foreach (var s in Object.FindObjectsOfType<Rigidbody2D>().Where(s => s.GetComponent<Bullet_Hit>() || s.GetComponent<Grenade_hit_and_blast>())) Object.DestroyImmediate(s.gameObject);
+        ClearShots();
         Put(p, e.transform.position.x - 2f, 5.51f);   // on its left: the art turns, and the gun stays where it is as it fires
         for (int i = 0; i < 900 && Shots() == 0; i++) EngineHost.Frame();
         Assert.Equal(-1f, e.GetComponent<animatorcontroller>().artscalecach.x);
@@ -81,7 +83,7 @@ public class RoundTests
             Play.Then("wait 0.01");
             Assert.False(e.inrange);
             // Under the top platform (y 5 to 5.5), nearer than any gun's range; the shots in flight are cleared first.
-            foreach (Rigidbody2D s in Object.FindObjectsOfType<Rigidbody2D>().Where(s => s.GetComponent<Bullet_Hit>() || s.GetComponent<Grenade_hit_and_blast>())) Object.DestroyImmediate(s.gameObject);
+            ClearShots();
             Put(e, 0f, 5.51f); Put(p, 0f, 3f);
             Play.Then("wait 0.5");
             Assert.False(e.inrange);
