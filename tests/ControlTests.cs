@@ -57,7 +57,7 @@ public class ControlTests
         return Shots().Except(before).ToList();
     }
 
-    // Job 7 and issue 4: Left and Right move at 10 and turn the art and the speed parameter, the held button grows 1.4 times,
+    // Left and Right move at 10 and turn the art and the speed parameter, the held button grows 1.4 times,
     // Jump leaves the ground; the sticks are gone with Analogue 0.
     [Fact]
     public void Buttons_MoveTurnTheArtAndJump()
@@ -82,7 +82,7 @@ public class ControlTests
         Assert.False(Anim.GetBool("isgrounded"));
     }
 
-    // Job 7: a jump rises about 4.5 and lands within a second; Jump works only from the floor, in the air it is ignored.
+    // A jump rises about 4.5 and lands within a second; Jump works only from the floor, in the air it is ignored.
     [Fact]
     public void Jump_RisesLands_OnlyFromTheFloor()
     {
@@ -97,7 +97,7 @@ public class ControlTests
         Assert.InRange(Player.transform.position.y, 3f, 4f);
     }
 
-    // Job 7: under a platform a standing player cannot walk and cannot stand up once crouched; in the open Crouch toggles.
+    // Under a platform a standing player cannot walk and cannot stand up once crouched; in the open Crouch toggles.
     // The level has no ceiling that low over the floor, so the player is held at its height under the platform.
     [Theory]
     [InlineData(0f, true)]
@@ -117,7 +117,7 @@ public class ControlTests
         Assert.Equal(ceiling, Anim.GetBool("iscrouching"));
     }
 
-    // Job 8: with Analogue 1 the buttons are gone; the stick's x moves, up jumps, down crouches, release stops and stands.
+    // With Analogue 1 the buttons are gone; the stick's x moves, up jumps, down crouches, release stops and stands.
     [Fact]
     public void Stick_MovesJumpsCrouchesAndReleaseStops()
     {
@@ -138,7 +138,7 @@ public class ControlTests
         Assert.Equal(Vector2.zero, Play.Get<RectTransform>(G + "Joystick/Movement/Knob").anchoredPosition);
     }
 
-    // Job 8: the stick's vertical dead zone is 0.3 each way (a knob 90 px from the centre is 1).
+    // The stick's vertical dead zone is 0.3 each way (a knob 90 px from the centre is 1).
     [Theory]
     [InlineData(18f, false, false)]
     [InlineData(36f, true, false)]
@@ -153,7 +153,7 @@ public class ControlTests
         Assert.Equal(crouches, Anim.GetBool("iscrouching"));
     }
 
-    // Issue 3: a tap on a menu button changes the screen; a finger on a button neither aims nor fires; a touch on the open
+    // A tap on a menu button changes the screen; a finger on a button neither aims nor fires; a touch on the open
     // screen aims the gun while held and fires once on release.
     [Fact]
     public void Touches_ReachTheirControls()
@@ -176,7 +176,7 @@ public class ControlTests
         Assert.Single(Shots().Except(before));
     }
 
-    // Issue 4 and job 9: the gun turns to the touch on either side of either facing; the shot flies at the touch point,
+    // The gun turns to the touch on either side of either facing; the shot flies at the touch point,
     // and the gun stays where it is.
     [Theory]
     [InlineData("Right_Button", 5f, 1f)]
@@ -195,7 +195,7 @@ public class ControlTests
         Assert.Equal(new Vector3(0f, 1f, 0f), gun.localPosition);
     }
 
-    // Job 9: each gun's projectiles, count, damage by Selected Weapon and achievement (all five tiers step by one).
+    // Each gun's projectiles, count, damage by Selected Weapon and achievement (all five tiers step by one).
     [Theory]
     [InlineData(1, 1, 7f, "RIFLE")]
     [InlineData(2, 1, 4f, "PISTOL")]
@@ -217,7 +217,7 @@ public class ControlTests
         for (int i = 0; i < tiers.Length; i++) Assert.Equal(before[i] + 1, Increments("ACHIEVEMENT_" + achievement + "_" + tiers[i] + "_ID"));
     }
 
-    // Job 9: a second release within shootDelay fires nothing; after it, the gun fires again.
+    // A second release within shootDelay fires nothing; after it, the gun fires again.
     [Fact]
     public void Gun_Cooldown()
     {
@@ -231,7 +231,7 @@ public class ControlTests
         Assert.Equal(3, Fire("touch 1000 500").Count);
     }
 
-    // Job 9: the aim stick turns the gun inside its rim without firing and fires past the rim, along the stick.
+    // The aim stick turns the gun inside its rim without firing and fires past the rim, along the stick.
     [Fact]
     public void AimStick_AimsInsideTheRimFiresPastIt()
     {
@@ -248,7 +248,7 @@ public class ControlTests
         Assert.Single(Shots());
     }
 
-    // Job 9: the player's bullet hurts the enemy it hits by its damage and leaves blood.
+    // The player's bullet hurts the enemy it hits by its damage and leaves blood.
     [Fact]
     public void Bullet_HurtsTheEnemyItHits()
     {
@@ -262,7 +262,7 @@ public class ControlTests
         Assert.NotNull(GameObject.Find("Blood(Clone)"));
     }
 
-    // Job 9: a bullet passes through the character it was fired by (it then ignores it) and hurts any other.
+    // A bullet passes through the character it was fired by (it then ignores it) and hurts any other.
     [Theory]
     [InlineData("Player", 10f)]
     [InlineData("Enemy", 6f)]
@@ -276,7 +276,7 @@ public class ControlTests
         Assert.Equal(shooter == "Player", bullet != null);
     }
 
-    // Job 9: a blast hurts (int)(10 (1 - d/4) + 2) within 4 units of its centre and pushes away, harder when closer
+    // A blast hurts (int)(10 (1 - d/4) + 2) within 4 units of its centre and pushes away, harder when closer
     // (a fixed 10 up from below); a pushed player cannot walk for 0.7 (1 - d/4) s; the pushed come back down.
     [Fact]
     public void Grenade_BlastFallsOffAndPushes()
@@ -305,7 +305,7 @@ public class ControlTests
         Assert.Equal(-0.99f, enemies[0].transform.position.y, 3);   // off the platform's end, down on the floor
     }
 
-    // Job 10: the sword is chosen on the weapon screen, turns to the touch and takes 1 health a frame from a layer-10
+    // The sword is chosen on the weapon screen, turns to the touch and takes 1 health a frame from a layer-10
     // body along it; turned the other way it leaves it alone.
     [Fact]
     public void Sword_AimsAndCutsEachFrame()
@@ -327,7 +327,7 @@ public class ControlTests
         Assert.Equal(h, Health(enemy));
     }
 
-    // Job 10: the blade's four cases of facing and aim (the art turned left as well), and aiming away.
+    // The blade's four cases of facing and aim (the art turned left as well), and aiming away.
     [Theory]
     [InlineData("Right_Button", -1.2f, 300, true)]
     [InlineData("Left_Button", 1.2f, 1000, true)]
@@ -343,7 +343,7 @@ public class ControlTests
         Assert.Equal(hurt ? 7f : 10f, Health(enemy));
     }
 
-    // Job 10: the sword achievement is reported once game time passes 10 s, not before.
+    // The sword achievement is reported once game time passes 10 s, not before.
     [Fact]
     public void Sword_AchievementEveryTenSeconds()
     {
@@ -356,7 +356,7 @@ public class ControlTests
         Assert.Equal(before + 1, Increments("ACHIEVEMENT_SWORD_APPRENTICE_ID"));
     }
 
-    // Job 10: an enemy's blade takes 1 health from a layer-8 body along it at most once each 0.1 s, facing either way,
+    // An enemy's blade takes 1 health from a layer-8 body along it at most once each 0.1 s, facing either way,
     // and stays where it is.
     [Theory]
     [InlineData(1f)]

@@ -16,7 +16,7 @@ public class MenuTests
     static string Text(string path) { return Play.Get<Text>(path).text; }
     static readonly string[] ToStage = { "tap " + C + "Main/SinglePlayer", "tap " + C + "SinglePlayer/Next", "tap " + C + "Ready/Play", "wait 0.1" };
 
-    // Job 1: the main menu saves SorM; off it a shared button's 1 goes to 9 in MP, and still to 1 in SP afterwards
+    // The main menu saves SorM; off it a shared button's 1 goes to 9 in MP, and still to 1 in SP afterwards
     [Fact]
     public void ScreensByTouch_SaveSorM_SharedDoneFollowsSorM()
     {
@@ -33,7 +33,7 @@ public class MenuTests
         Assert.False(Shown(C + "Multiplayer"));
     }
 
-    // Job 1: a touch that begins off every button and lifts changes nothing; a button of a hidden screen is dead
+    // A touch that begins off every button and lifts changes nothing; a button of a hidden screen is dead
     [Fact]
     public void ScreensByTouch_StrayTouchesIgnored()
     {
@@ -42,7 +42,7 @@ public class MenuTests
         Assert.False(PlayerPrefs.HasKey("SorM"));
     }
 
-    // Job 1: Game_Manager_23 shows only its main panel at start, then only the panel its button asks for
+    // Game_Manager_23 shows only its main panel at start, then only the panel its button asks for
     [Theory]
     [InlineData(null, "Main Menu")]
     [InlineData("PlayButton", "GUI_User_Controller in game")]
@@ -54,7 +54,7 @@ public class MenuTests
             Assert.Equal(p == shown, Shown(C + p));
     }
 
-    // Job 1: in the level the weapon button opens the weapon-select screen and Weapon_Select_1 closes it with the controls
+    // In the level the weapon button opens the weapon-select screen and Weapon_Select_1 closes it with the controls
     [Fact]
     public void WeaponSelectScreen_OpensAndCloses()
     {
@@ -67,7 +67,7 @@ public class MenuTests
         Assert.False(Shown("Ui/GUI user Controlls"));
     }
 
-    // Job 1 and 6: the result panel's buttons set their flag; its loading screen loads the menus or the level again
+    // The result panel's buttons set their flag; its loading screen loads the menus or the level again
     [Theory]
     [InlineData("Main_Menu", "Main Menu", "new")]
     [InlineData("Replay", "Reload", "Stage")]
@@ -83,7 +83,7 @@ public class MenuTests
         Assert.False(Play.Get<Animator>("Ui").GetBool(flag));
     }
 
-    // Job 2: the back key's map, by screen and SorM (other SorM values leave 2 and 12 alone)
+    // The back key's map, by screen and SorM (other SorM values leave 2 and 12 alone)
     [Theory]
     [InlineData(1, 0, 0)] [InlineData(9, 1, 0)] [InlineData(6, 0, 0)] [InlineData(8, 0, 0)]
     [InlineData(3, 0, 1)] [InlineData(5, 0, 1)] [InlineData(7, 0, 6)]
@@ -99,7 +99,7 @@ public class MenuTests
         Assert.Equal(parent, Screen());
     }
 
-    // Job 2: played by touch, one step back a key press, however many frames it is held (Controls > Options > Main)
+    // Played by touch, one step back a key press, however many frames it is held (Controls > Options > Main)
     [Fact]
     public void BackKey_StepsBackOneScreenAPress()
     {
@@ -109,7 +109,7 @@ public class MenuTests
         Assert.True(Shown(C + "Main"));
     }
 
-    // Job 2: in the level, SP asks for the main menu; MP stops the hosted game, which returns to the menus
+    // In the level, SP asks for the main menu; MP stops the hosted game, which returns to the menus
     [Fact]
     public void GameBackKey_SPLoadsMenu_MPStopsNetwork()
     {
@@ -127,7 +127,7 @@ public class MenuTests
         Assert.Equal("new", EngineHost.ActiveScene);
     }
 
-    // Job 3: SP and MP choices are saved under their own keys and shown when their screens open
+    // SP and MP choices are saved under their own keys and shown when their screens open
     [Fact]
     public void Choices_SavedPerPlayType_AndShown()
     {
@@ -146,7 +146,7 @@ public class MenuTests
         Assert.Equal("7", Text(C + "Stages/StageNumber"));
     }
 
-    // Job 3: the controls choice; its picture follows the saved choice only when the screen opens again
+    // The controls choice; its picture follows the saved choice only when the screen opens again
     [Fact]
     public void ControllerType_SavedAndShownOnReopen()
     {
@@ -159,7 +159,7 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("Analogue", -1));
     }
 
-    // Job 4: the sliders save each change and start from the saved values; the sources take them when a scene starts
+    // The sliders save each change and start from the saved values; the sources take them when a scene starts
     [Fact]
     public void Volume_SavedAndApplied()
     {
@@ -175,7 +175,7 @@ public class MenuTests
         Assert.Equal(0.4f, Play.Get<AudioSource>("Main Camera/Sound").volume);
     }
 
-    // Job 4: music at 0 removes the camera's source in the next scene; sound at 0 only mutes
+    // Music at 0 removes the camera's source in the next scene; sound at 0 only mutes
     [Fact]
     public void Volume_MusicZeroRemovesSource()
     {
@@ -185,7 +185,7 @@ public class MenuTests
         Assert.Equal(0f, Play.Get<AudioSource>("Main Camera/Sound").volume);
     }
 
-    // Job 5: the field shows the default, saves the typed address, which a join reaches and the field shows next time
+    // The field shows the default, saves the typed address, which a join reaches and the field shows next time
     [Fact]
     public void HostAddress_SavedShownAndJoined()
     {
@@ -199,7 +199,7 @@ public class MenuTests
         Assert.Equal("127.0.0.1", Text(C + "Join/Address/Placeholder"));
     }
 
-    // Job 5: the host screen shows this machine's last address and logs every one, then Network.player's
+    // The host screen shows this machine's last address and logs every one, then Network.player's
     [Fact]
     public void HostScreen_ShowsAndLogsAddresses()
     {
@@ -215,7 +215,7 @@ public class MenuTests
         Assert.Equal(all.Select(a => a.ToString()).Concat(new[] { Network.player.ipAddress, all.Last().ToString() }), lines);
     }
 
-    // Job 6: the SP loading screen removes the network manager, shows the load's progress, then the level starts
+    // The SP loading screen removes the network manager, shows the load's progress, then the level starts
     [Fact]
     public void Loading_ProgressThenStage()
     {
@@ -233,7 +233,7 @@ public class MenuTests
         Assert.NotNull(GameObject.Find("Player"));
     }
 
-    // Job 6: Load_Main_Menu loads the level named by the string "Stage"; the int the stage choice saves is not one
+    // Load_Main_Menu loads the level named by the string "Stage"; the int the stage choice saves is not one
     [Theory]
     [InlineData(null, "new")]
     [InlineData("Stage", "Stage")]

@@ -4,7 +4,7 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 15-18 and 20: hosting and joining, the MP player, combat, modes and perks.</summary>
+/// <summary>Hosting and joining, the MP player, combat, modes and perks.</summary>
 public class MultiplayerTests
 {
     const string Gui = "Ui/GUI user Controlls/", List = "Ui/Canvas/Result_M/List/List-Content/Player-";

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Enemies, single-player rounds, camera and background, health (jobs 11 to 14).</summary>
+/// <summary>Enemies, single-player rounds, the camera and background, and health.</summary>
 public class RoundTests
 {
     // A single-player round of a mode, reached from the main menu (Random seeded, so spawns and enemy picks repeat).
@@ -29,7 +29,7 @@ public class RoundTests
     // At a spawn point, or standing on the floor there.
     static void AtASpawn(Transform t) { Assert.Contains(Spawns, s => Vector3.Distance(s, t.root.position) < 0.02f); }
 
-    // Job 11: the enemy wears a look and holds a weapon, walks toward the player, stops in range and shoots.
+    // The enemy wears a look and holds a weapon, walks toward the player, stops in range and shoots.
     [Fact]
     public void Enemy_WalksToThePlayer_StopsInRangeAndShoots()
     {
@@ -131,7 +131,7 @@ public class RoundTests
         Assert.EndsWith("-20", Text("Ui/Canvas/Score/Score"));
     }
 
-    // Job 12 and issue 11: a scripted session from the main menu reaches a running single-player round.
+    // A scripted session from the main menu reaches a running single-player round.
     [Fact]
     public void Session_FromTheMainMenu_ReachesARunningRound()
     {
@@ -260,7 +260,7 @@ public class RoundTests
         Assert.InRange(PlayGamesPlatform.Instance.Scores["LEADERBOARD_SECONDS_PLAYED_ID"], 59 * 60, 60 * 60);
     }
 
-    // Job 13: the camera follows "Player" ahead of its travel and finds a new one after it is destroyed; the background
+    // The camera follows "Player" ahead of its travel and finds a new one after it is destroyed; the background
     // layers move with the camera by their depth (z 6, 4, 2 over a smoothing of 10), so the farther ones seem to move less.
     [Fact]
     public void Camera_FollowsWithLookAhead_FindsANewPlayer_LayersMoveByDepth()
@@ -289,7 +289,7 @@ public class RoundTests
             Assert.Equal(cam.position.x * (6f - 2f * i) / 10f, Play.Find("Background/Layer " + (i + 1)).transform.position.x, 2);
     }
 
-    // Job 14: damage lowers health, shows the amount as a floating number for 2/3 s and shortens the bar; none for 0.
+    // Damage lowers health, shows the amount as a floating number for 2/3 s and shortens the bar; none for 0.
     [Fact]
     public void Health_TakesDamage_WithAFloatingNumber()
     {

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 19 (weapon selection), 21 (Google Play), 22 (ads) and 23 (scene switches), played from the start.</summary>
+/// <summary>Weapon selection, Google Play, ads and scene switches, played from the start.</summary>
 public class ServiceTests
 {
     const string Gui = "Ui/GUI user Controlls/", Select = "Ui/Canvas/Weapon Select/";
@@ -40,7 +40,7 @@ public class ServiceTests
         Assert.True(Ui().GetBool("Dead"));
     }
 
-    // Job 19, SP: the weapon button opens the screen, "Weapon N" puts N in use and closes it, and a shot comes from N.
+    // SP: the weapon button opens the screen, "Weapon N" puts N in use and closes it, and a shot comes from N.
     [Theory]
     [InlineData(3, "Grenade(Clone)", 1)]
     [InlineData(5, "Bullet(Clone)", 3)]
@@ -66,7 +66,7 @@ public class ServiceTests
         if (weapon == 5) Assert.All(fired, b => Assert.Equal(4f, b.GetComponent<Bullet_Hit>().decrease_amount));
     }
 
-    // Job 19: the sword-only mode disables the weapon button.
+    // The sword-only mode disables the weapon button.
     [Fact]
     public void SwordMode_KeepsTheWeaponScreenShut()
     {
@@ -76,7 +76,7 @@ public class ServiceTests
         Assert.False(Exists("Ui/Canvas/Weapon Select"));
     }
 
-    // Job 19, MP: a perk button takes up its throwable; one throw goes back to the weapon held before,
+    // MP: a perk button takes up its throwable; one throw goes back to the weapon held before,
     // also when a second perk was taken over the first.
     [Theory]
     [InlineData(false)]
@@ -102,7 +102,7 @@ public class ServiceTests
         Assert.True(Exists("Player/Player_Body/gun 2_0"));
     }
 
-    // Job 21: sign-in answers not signed in (red tint); the two menu buttons open their screens.
+    // Sign-in answers not signed in (red tint); the two menu buttons open their screens.
     [Fact]
     public void GooglePlayMenu_OpensAchievementsAndLeaderboards()
     {
@@ -117,7 +117,7 @@ public class ServiceTests
         Assert.Equal(l + 1, Gpg.LeaderboardUIShown);
     }
 
-    // Job 21: the page button reports its achievement, opens the app link, then the web page a second later
+    // The page button reports its achievement, opens the app link, then the web page a second later
     // unless the game was paused (the app opened) in between.
     [Fact]
     public void PageButton_OpensTheApp_ThenTheWebPageUnlessTheAppLeft()
@@ -146,7 +146,7 @@ public class ServiceTests
         Assert.Equal("fb://page/000000000000000", Application.OpenedUrls.Last());
     }
 
-    // Job 21 (ShootBullet, ShootBullet_M): each rifle shot adds one step to all five rifle tiers; a release within the cooldown fires nothing.
+    // ShootBullet and ShootBullet_M: each rifle shot adds one step to all five rifle tiers; a release within the cooldown fires nothing.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -160,7 +160,7 @@ public class ServiceTests
         Assert.DoesNotContain(Gpg.Increments.Keys, k => k.Contains("PISTOL") || k.Contains("SHOTGUN"));
     }
 
-    // Job 21: a SP mode 0 round that ends reports kills*100/(deaths+1) to the stages leaderboard; kills and
+    // A SP mode 0 round that ends reports kills*100/(deaths+1) to the stages leaderboard; kills and
     // deaths each step their achievements.
     [Fact]
     public void TimedRound_ReportsItsScoreToTheStagesLeaderboard()
@@ -179,7 +179,7 @@ public class ServiceTests
         Assert.Equal(7L, Gpg.Scores["LEADERBOARD_STAGES_PASSED_ID"]);
     }
 
-    // Job 21: a round that ends with the player's death reports to its mode's leaderboard, the int ratio
+    // A round that ends with the player's death reports to its mode's leaderboard, the int ratio
     // (kills/deaths) or the long survival time (seconds*60) through the matching overload.
     [Theory]
     [InlineData(1, "LEADERBOARD_KILLS_ID")]
@@ -205,7 +205,7 @@ public class ServiceTests
         Play.Then("wait 0.1");
     }
 
-    // Job 22: the stage start requests an interstitial (with the purchase handler), the round's end (a one-life
+    // The stage start requests an interstitial (with the purchase handler), the round's end (a one-life
     // round lost) shows it once; no purchase completes by itself.
     [Fact]
     public void Round_RequestsAnInterstitial_AndShowsItAtItsEnd()
@@ -227,7 +227,7 @@ public class ServiceTests
         Assert.Equal(1, InterstitialAd.Last.Loads);
     }
 
-    // Job 22: the handler finishes a purchase of the test SKU and refuses any other.
+    // The handler finishes a purchase of the test SKU and refuses any other.
     [Theory]
     [InlineData("android.test.purchased", true)]
     [InlineData("android.test.canceled", false)]
@@ -241,7 +241,7 @@ public class ServiceTests
         Assert.Equal(finished ? "Purchase Succeeded! Credit user here." : null, GoogleMobileAdsDemoScript.OutputMessage);
     }
 
-    // Job 23: the stage keeps the objects of its play type (and the snow only on multiplayer stage 7).
+    // The stage keeps the objects of its play type (and the snow only on multiplayer stage 7).
     [Theory]
     [InlineData(false, 7)]
     [InlineData(true, 7)]
@@ -255,7 +255,7 @@ public class ServiceTests
         Assert.Equal(mp, Exists("Ui/Canvas/Result_M"));
     }
 
-    // Job 23: the Google Play Manager goes along to the stage and back; the menus' new copy removes itself.
+    // The Google Play Manager goes along to the stage and back; the menus' new copy removes itself.
     [Fact]
     public void GooglePlayManager_StaysSingleAcrossScenes()
     {
