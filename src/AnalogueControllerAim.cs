@@ -55,7 +55,7 @@ public class AnalogueControllerAim : TouchLogic
             // The finger is latched only on the first press, so a second finger landing on the
             // stick is ignored until this one lifts.
             this.thisfingerid = base.currentTouch;
-            TouchLogic.instance.a[this.thisfingerid] = 1;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 1;
 			this.isPressed = true;
 			TouchLogic.inImageAnlogue = true;
 		}
@@ -66,7 +66,7 @@ public class AnalogueControllerAim : TouchLogic
             if (base.currentTouch == this.thisfingerid && this.isPressed)
 		{
 			this.isPressed = false;
-            TouchLogic.instance.a[this.thisfingerid] = 0;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 0;
 			// A Lerp factor of 1 returns the target outright, so this is a plain reset to zero.
 			this.inputVector = Vector3.Lerp (this.inputVector, Vector3.zero, 1f);
 			this.joystickImg.rectTransform.anchoredPosition = Vector3.Lerp (this.joystickImg.rectTransform.anchoredPosition, Vector3.zero, 1f);

@@ -48,7 +48,7 @@ public class AnalogueControllerMovement : TouchLogic
         if (!this.isPressed)
 		{
             this.thisfingerid = base.currentTouch;
-            TouchLogic.instance.a[this.thisfingerid] = 1;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 1;
 			this.isPressed = true;
 			TouchLogic.inImageAnlogue = true;
 			// Applying the first position straight away lets a tap move the player without waiting
@@ -62,7 +62,7 @@ public class AnalogueControllerMovement : TouchLogic
             if (base.currentTouch == this.thisfingerid && this.isPressed)
 		{
 			this.isPressed = false;
-            TouchLogic.instance.a[this.thisfingerid] = 0;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 0;
             this.inputVector = Vector3.Lerp (this.inputVector, Vector3.zero, 1f);
 			this.joystickImg.rectTransform.anchoredPosition = Vector3.Lerp (this.joystickImg.rectTransform.anchoredPosition, Vector3.zero, 1f);
 			TouchLogic.inImageAnlogue = false;

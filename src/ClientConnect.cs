@@ -16,7 +16,7 @@ public class ClientConnect : TouchLogic {
 	/// </summary>
 	void ButtonPressed () {
 		if (!isPressed) {
-			thisfingerid = currentTouch; isPressed = true; instance.a[thisfingerid] = 1; }
+			thisfingerid = currentTouch; isPressed = true; instance.fingerClaims[thisfingerid] = 1; }
 	}
 
 	/// <summary>
@@ -24,7 +24,7 @@ public class ClientConnect : TouchLogic {
 	/// </summary>
 	void TouchEnded () {
 		if (currentTouch == thisfingerid && isPressed) {
-			isPressed = false; instance.a[thisfingerid] = 0;
+			isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 			Net.GetComponent<NetworkManagerCustom>().SetIpAdress();
 			Net.GetComponent<NetworkManagerCustom>().JoinGame();
 		}

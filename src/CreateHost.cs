@@ -13,7 +13,7 @@ public class CreateHost : TouchLogic {
 	
 	void ButtonPressed () {
 		if (!isPressed) {
-			thisfingerid = currentTouch; isPressed = true; instance.a[thisfingerid] = 1; }
+			thisfingerid = currentTouch; isPressed = true; instance.fingerClaims[thisfingerid] = 1; }
 	}
 	
 	/// <summary>
@@ -22,7 +22,7 @@ public class CreateHost : TouchLogic {
 	/// </summary>
 	void TouchEnded () {
 		if (currentTouch == thisfingerid && isPressed) {
-			isPressed = false; instance.a[thisfingerid] = 0;
+			isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 			Net.GetComponent<NetworkManagerCustom>().StartupHost();
 		}
 	}

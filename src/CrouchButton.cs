@@ -44,7 +44,7 @@ public class CrouchButton : TouchLogic
 			else
 				this.pcs.Crouch();
 			this.thisfingerid = base.currentTouch;
-            TouchLogic.instance.a[this.thisfingerid] = 1;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 1;
 			this.myscale = this.mytrans.localScale;
 			// The button grows by 1.4 while held; release divides by the same factor so the size
 			// returns, e.g. 1 to 1.4 and back to 1.
@@ -60,7 +60,7 @@ public class CrouchButton : TouchLogic
             if (base.currentTouch == this.thisfingerid && this.isPressed)
 		{
 			this.isPressed = false;
-            TouchLogic.instance.a[this.thisfingerid] = 0;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 0;
 			this.myscale = this.mytrans.localScale;
 			this.myscale.x /= 1.4f;
 			this.myscale.y /= 1.4f;

@@ -25,7 +25,7 @@ public class FaceBool_Page : TouchLogic
             this.thisfingerid = this.currentTouch;
             // Marks this finger as claimed in the shared touch table while held; cleared on
             // release.
-            TouchLogic.instance.a[this.thisfingerid] = 1;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 1;
             this.isPressed = true;
         }
  
@@ -36,7 +36,7 @@ public class FaceBool_Page : TouchLogic
         if (this.currentTouch == this.thisfingerid && this.isPressed)
         {
             this.isPressed = false;
-            TouchLogic.instance.a[this.thisfingerid] = 0;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 0;
             if(GameObject.Find("Google Play Manager") == null)
             {
                 Debug.Log("periya_punda");

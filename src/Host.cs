@@ -13,12 +13,12 @@ public class Host : TouchLogic {
 	/// </summary>
 	void ButtonPressed () {
 		if (!isPressed) {
-			thisfingerid = currentTouch; isPressed = true; instance.a[thisfingerid] = 1; }
+			thisfingerid = currentTouch; isPressed = true; instance.fingerClaims[thisfingerid] = 1; }
 	}
 	
 	void TouchEnded () {
 		if (currentTouch == thisfingerid && isPressed) {
-			isPressed = false; instance.a[thisfingerid] = 0;
+			isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 		}
 	}
 	

@@ -44,7 +44,7 @@ public class JumpButton : TouchLogic
 			// Only this finger's end event can release the button, so other fingers lifting leave
 			// it pressed.
 			this.thisfingerid = base.currentTouch;
-            TouchLogic.instance.a[this.thisfingerid] = 1;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 1;
 			this.myscale = this.mytrans.localScale;
 			// Scaling by 1.4 on press and dividing by 1.4 on release must stay paired or the
 			// button drifts in size.
@@ -60,7 +60,7 @@ public class JumpButton : TouchLogic
             if (base.currentTouch == this.thisfingerid && this.isPressed)
 		{
 			this.isPressed = false;
-            TouchLogic.instance.a[this.thisfingerid] = 0;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 0;
 			this.myscale = this.mytrans.localScale;
 			this.myscale.x /= 1.4f;
 			this.myscale.y /= 1.4f;

@@ -43,7 +43,7 @@ public class LeftButton : TouchLogic
 			else
 				this.pcs.startmoving (-1f);
 			this.thisfingerid = base.currentTouch;
-            TouchLogic.instance.a[this.thisfingerid] = 1;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 1;
 			this.myscale = this.mytrans.localScale;
 			// Grows by 1.4 while held, undone by division on release.
 			this.myscale.x *= 1.4f;
@@ -64,7 +64,7 @@ public class LeftButton : TouchLogic
 			else
 				this.pcs.startmoving(0f);
 			this.isPressed = false;
-            TouchLogic.instance.a[this.thisfingerid] = 0;
+            TouchLogic.instance.fingerClaims[this.thisfingerid] = 0;
 			this.myscale = this.mytrans.localScale;
 			this.myscale.x /= 1.4f;
 			this.myscale.y /= 1.4f;

@@ -18,7 +18,7 @@ public class PerksChange : TouchLogic
 			thisfingerid=currentTouch;
 			isPressed=true;
 			// Marks this finger as busy in the shared touch table until it is released.
-			instance.a[thisfingerid]=1;
+			instance.fingerClaims[thisfingerid]=1;
 		}			
 	}
 	void TouchEnded()	
@@ -28,7 +28,7 @@ public class PerksChange : TouchLogic
 		{
 			transform.parent.GetComponent<AssignPerk>().UpdatePerk(ui_index,transform.GetChild(0).GetComponent<Text>().text);
 			isPressed=false;
-			instance.a[thisfingerid]=0;
+			instance.fingerClaims[thisfingerid]=0;
 		}
 	}
 	void TouchedScreen()

@@ -15,7 +15,7 @@ public class PerksSelected : TouchLogic
 			thisfingerid=currentTouch;
 			isPressed=true;
 			// Marks this finger as busy in the shared touch table until it is released.
-			instance.a[thisfingerid]=1;
+			instance.fingerClaims[thisfingerid]=1;
 		}			
 	}
 	void TouchEnded()	
@@ -25,7 +25,7 @@ public class PerksSelected : TouchLogic
 		{
 			transform.parent.GetComponent<AssignPerk>().UpdatePerkSelect(ui_index);
 			isPressed=false;
-			instance.a[thisfingerid]=0;
+			instance.fingerClaims[thisfingerid]=0;
 		}
 	}
 	void TouchedScreen()

@@ -28,7 +28,7 @@ public class Perks_1 : TouchLogic {
 
 	void GUIPressed () {
 		if (!isPressed) {
-			thisfingerid = currentTouch; instance.a[thisfingerid] = 1; isPressed = true; }
+			thisfingerid = currentTouch; instance.fingerClaims[thisfingerid] = 1; isPressed = true; }
 	}
 
 	/// <summary>
@@ -50,7 +50,7 @@ public class Perks_1 : TouchLogic {
 				pc.updateWeaponSelect(PlayerPrefs.GetInt ("Perks_3",0));
 			}
 
-			isPressed = false; instance.a[thisfingerid] = 0;
+			isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 			Destroy(txt);
 			Destroy(gameObject);
 		}

@@ -42,7 +42,7 @@ public void Find_Player()
 			thisfingerid = currentTouch;
 			// Marks this finger as claimed in the shared touch table so other controls can ignore
 			// it; cleared on release.
-			instance.a [thisfingerid] = 1;
+			instance.fingerClaims [thisfingerid] = 1;
 			isPressed = true;
 		}
 	}
@@ -72,7 +72,7 @@ public void Find_Player()
 				
 				
 					isPressed = false;
-					instance.a [thisfingerid] = 0;
+					instance.fingerClaims [thisfingerid] = 0;
 					Destroy(txt);
 					Destroy(gameObject);
 				}

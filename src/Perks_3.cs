@@ -40,7 +40,7 @@ public class Perks_3 : TouchLogic
 	{
 		if (!isPressed) {
 			thisfingerid = currentTouch;
-			instance.a [thisfingerid] = 1;
+			instance.fingerClaims [thisfingerid] = 1;
 			isPressed = true;
 		}
 	}
@@ -52,7 +52,7 @@ public class Perks_3 : TouchLogic
 			isPressed = false;
 			// Releases the finger slot before the button is destroyed, so the entry is never left
 			// set.
-			instance.a [thisfingerid] = 0;
+			instance.fingerClaims [thisfingerid] = 0;
 					if(GameObject.Find("Player").GetComponent<Weapon_Select_In_Player>()!=null)
 					{
 						pc = GameObject.Find("Player").GetComponent<Weapon_Select_In_Player>();

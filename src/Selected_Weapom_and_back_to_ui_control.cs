@@ -16,12 +16,12 @@ public class Selected_Weapom_and_back_to_ui_control : TouchLogic {
 
 	void ButtonPressed () {
 		if (!isPressed) {
-			thisfingerid = currentTouch; isPressed = true; instance.a[thisfingerid] = 1; }
+			thisfingerid = currentTouch; isPressed = true; instance.fingerClaims[thisfingerid] = 1; }
 	}
 
 	void TouchEnded () {
 		if (currentTouch == thisfingerid && isPressed) {
-			isPressed = false; instance.a[thisfingerid] = 0;
+			isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 			if (pc == null)
 				Find_Player ();
 			pc.selected_Weapon = weapon_index;

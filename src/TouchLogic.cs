@@ -17,7 +17,7 @@ public class TouchLogic : MonoBehaviour {
 	static readonly int[] claims = new int[Fingers];
 	static readonly bool[] menuClaims = new bool[Fingers];
 	static readonly bool[] onControl = new bool[Fingers];
-	public int[] a { get { return claims; } }
+	public int[] fingerClaims { get { return claims; } }
 	public bool[] myTouch { get { return menuClaims; } }
 
 	void Update () {

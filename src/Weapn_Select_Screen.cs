@@ -10,12 +10,12 @@ public class Weapn_Select_Screen : TouchLogic {
 
 	void GUIPressed () {
 		if (!isPressed) {
-			thisfingerid = currentTouch; isPressed = true; instance.a[thisfingerid] = 1; }
+			thisfingerid = currentTouch; isPressed = true; instance.fingerClaims[thisfingerid] = 1; }
 	}
 
 	void TouchEnded () {
 		if (currentTouch == thisfingerid && isPressed) {
-			isPressed = false; instance.a[thisfingerid] = 0;
+			isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 			GameObject.Find ("Ui").GetComponent<Animator> ().SetBool ("Weapon Select", true);
 		}
 	}

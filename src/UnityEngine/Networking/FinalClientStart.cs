@@ -10,7 +10,7 @@ namespace UnityEngine.Networking {
 
 		void ButtonPressed () {
 			if (!isPressed) {
-				thisfingerid = currentTouch; isPressed = true; instance.a[thisfingerid] = 1; }
+				thisfingerid = currentTouch; isPressed = true; instance.fingerClaims[thisfingerid] = 1; }
 		}
 
 		/// <summary>
@@ -19,7 +19,7 @@ namespace UnityEngine.Networking {
 		/// </summary>
 		void TouchEnded () {
 			if (currentTouch == thisfingerid && isPressed) {
-				isPressed = false; instance.a[thisfingerid] = 0;
+				isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 				GameObject nMan;
 				nMan = Instantiate (networkMan) as GameObject;
 				nMan.GetComponent<NetworkManager>().networkAddress = PlayerPrefs.GetString("Host_IP","Jordan");
