@@ -8,7 +8,7 @@ public class Cube_SyncPosition : MonoBehaviour
 	LayerMask floor;
 	Game_Manager gm;
 	Player_SyncController P_Sync;
-	bool ulla;
+	bool inside;
 	bool placed_well;
 	// Use this for initialization
 	void Start () 
@@ -31,9 +31,9 @@ public class Cube_SyncPosition : MonoBehaviour
 				 P_Sync=col.transform.parent.GetComponent<Player_SyncController>();
 			}
 			// The flag ensures one enter is sent per stay, ignoring repeated triggers.
-			if(!ulla)
+			if(!inside)
 			{
-				ulla=true;
+				inside=true;
 				P_Sync.TransmitAccessInOut(true);
 			}
 		}
@@ -49,9 +49,9 @@ public class Cube_SyncPosition : MonoBehaviour
 			}
 
 			// Exit is only sent if an enter was sent first.
-			if(ulla)
+			if(inside)
 			{
-				ulla=false;
+				inside=false;
 				P_Sync.TransmitAccessInOut(false);
 			}
 		}

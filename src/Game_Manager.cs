@@ -31,8 +31,8 @@ public class Game_Manager : MonoBehaviour {
 	private int kills;
 
 	//Player Count SP/MP
-	private GameObject[] su;
-	private int l;
+	private GameObject[] players;
+	private int bodies;
 
 	private void Awake()
 	{
@@ -414,14 +414,14 @@ public class Game_Manager : MonoBehaviour {
 						{
 							initial_time=Time.time+present_time;
 
-							su=GameObject.FindGameObjectsWithTag("Player");
-							l = 0;
+							players=GameObject.FindGameObjectsWithTag("Player");
+							bodies = 0;
 							
-							for(int i=0;i<su.Length;i++)
+							for(int i=0;i<players.Length;i++)
 							{
-								if(su[i].name=="Player_Body")
+								if(players[i].name=="Player_Body")
 								{
-									l++;
+									bodies++;
 								}
 							}
 
@@ -430,7 +430,7 @@ public class Game_Manager : MonoBehaviour {
 
 						// With one body left and more than one player registered, the last player
 						// standing ends the match.
-						if(l==1)
+						if(bodies==1)
 						{
 							if(p_Sync.kills.Count>1)
 							{
@@ -496,9 +496,9 @@ public class Game_Manager : MonoBehaviour {
 	/// True starts the capture clock; false resets it to -1 and sends that once so clients clear
 	/// their display.
 	/// </summary>
-	public void ChangeOnAccess(bool what)
+	public void ChangeOnAccess(bool inside)
 	{
-		if(what)
+		if(inside)
 		{
 			initial_time=Time.time;
 		}else 
@@ -512,7 +512,7 @@ public class Game_Manager : MonoBehaviour {
 			}
 		}
 		
-		onAccessPoint=what;
+		onAccessPoint=inside;
 	}
 	
 	/// <summary>

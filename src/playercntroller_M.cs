@@ -66,9 +66,9 @@ public class playercntroller_M : MonoBehaviour
 
 	}
     // for costume selection
-    public void CharacterCostume(int summa)
+    public void CharacterCostume(int character)
     {
-        characterDress = summa;
+        characterDress = character;
 
 		// Children 2 through 6 are checked for a gun, so the child order must keep them at those
 		// indices.
@@ -79,7 +79,7 @@ public class playercntroller_M : MonoBehaviour
 				}
 
         // Values outside 0 to 4 leave the animator controller unchanged.
-        switch (summa)
+        switch (character)
         {
             case 0:
                 GetComponent<Animator>().runtimeAnimatorController = Resources.Load("Override_Animators/Player cat 1/cat 1") as RuntimeAnimatorController;
@@ -189,9 +189,9 @@ public class playercntroller_M : MonoBehaviour
 	/// <summary>
 	/// Sets crouch straight from the hold state, under the same ceiling rule as Crouch.
 	/// </summary>
-	public void CrouchA(bool pananum){
+	public void CrouchA(bool crouch){
 		if (!iscrouching || (iscrouching && !Physics2D.Linecast (mytrans.position + Vector3.up*height/2, tagceil.position, floorMask))) {
-			iscrouching = pananum;
+			iscrouching = crouch;
 		}
 	}
 	

@@ -119,9 +119,9 @@ public class playercontroller : MonoBehaviour {
 			iscrouching = !iscrouching;
 		}
 	}
-	public void CrouchA(bool pananum){
+	public void CrouchA(bool crouch){
 		if (!iscrouching || (iscrouching && !Physics2D.Linecast(mytrans.position + Vector3.up * height / 2, tagceil.position, floorMask))) {
-			iscrouching = pananum;
+			iscrouching = crouch;
 		}
 	}
 
