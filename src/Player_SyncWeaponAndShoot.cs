@@ -8,12 +8,12 @@ using UnityEngine.Networking;
 public class Player_SyncWeaponAndShoot : NetworkBehaviour
 {
 	[SyncVar] public Quaternion syncGunRotation;
-	[SyncVar] public Vector2 x;
+	[SyncVar] public Vector2 syncGunScale;
 	// The weapon in use, kept by Weapon_Select_In_Player.
 	public int weaponSelected;
 
 	public Quaternion NetworksyncGunRotation { get { return syncGunRotation; } set { syncGunRotation = value; } }
-	public Vector2 Networkx { get { return x; } set { x = value; } }
+	public Vector2 NetworksyncGunScale { get { return syncGunScale; } set { syncGunScale = value; } }
 
 	int sentWeapon;
 
@@ -44,12 +44,12 @@ public class Player_SyncWeaponAndShoot : NetworkBehaviour
 	}
 
 	public void TrasmitRotations(Quaternion rot, Vector2 flip) { if (isLocalPlayer) CmdRotations(rot, flip); }
-	[Command] public void CmdRotations(Quaternion rot, Vector2 flip) { syncGunRotation = rot; x = flip; RpcRotations(rot, flip); }
+	[Command] public void CmdRotations(Quaternion rot, Vector2 flip) { syncGunRotation = rot; syncGunScale = flip; RpcRotations(rot, flip); }
 	[ClientRpc] public void RpcRotations(Quaternion rot, Vector2 flip)
 	{
 		// The weapon in use is the one whose object is active.
 		foreach (Player_SyncWeaponAndShoot o in Others()) {
-			o.syncGunRotation = rot; o.x = flip;
+			o.syncGunRotation = rot; o.syncGunScale = flip;
 			ShootBullet_M s = o.GetComponentInChildren<ShootBullet_M>();
 			SwordMove_M w = o.GetComponentInChildren<SwordMove_M>();
 			Throw_Perks t = o.GetComponentInChildren<Throw_Perks>();
