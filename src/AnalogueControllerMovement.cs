@@ -83,7 +83,7 @@ public class AnalogueControllerMovement : TouchLogic
 		if(this.isPressed)
 		{
 			Vector2 localPoint;
-			if(((base.currentTouch == this.thisfingerid && this.isPressed) && RectTransformUtility.ScreenPointToLocalPointInRectangle(this.bgImg.rectTransform, new Vector2(TouchLogic.position.x, TouchLogic.position.y), (Camera)null, out localPoint)))
+			if(((base.currentTouch == this.thisfingerid && this.isPressed) && RectTransformUtility.ScreenPointToLocalPointInRectangle(this.bgImg.rectTransform, new Vector2(TouchLogic.position.x, TouchLogic.position.y), null, out localPoint)))
 			{
 				localPoint.x = localPoint.x / this.bgImg.rectTransform.sizeDelta.x;
 				localPoint.y = localPoint.y / this.bgImg.rectTransform.sizeDelta.y;

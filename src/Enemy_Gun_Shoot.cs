@@ -171,7 +171,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
 
                         // The projectile is scheduled for removal after destroytime seconds
                         // whether or not it hits anything.
-                        GameObject temp_bullet =  (GameObject)Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
+                        GameObject temp_bullet =  Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
                         
                         Destroy(temp_bullet, destroytime);      // Change its life to the desired life timing
                         temp_bullet.GetComponent<Rigidbody2D>().AddForce(mytrans.right * propulsionForce, ForceMode2D.Impulse); // Give it force right ahead with the art
@@ -222,7 +222,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                             for (int i = -1; i < 2; i += 2)
                             {
 
-                                GameObject temp_bullet2 = (GameObject)Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
+                                GameObject temp_bullet2 = Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
 
                                 Destroy(temp_bullet2, destroytime);
                                 // Redundant with the rotation passed to Instantiate, but harmless;
@@ -273,7 +273,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
 
                     else
                     {
-                        GameObject temp_bullet = (GameObject)Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
+                        GameObject temp_bullet = Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
 
                         Destroy(temp_bullet, destroytime);
                         // Force is applied along -right because this branch has the gun's scale
@@ -313,7 +313,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                         {
                             for (int i = -1; i < 2; i += 2)
                             {
-                                GameObject temp_bullet2 = (GameObject)Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
+                                GameObject temp_bullet2 = Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
 
                                 Destroy(temp_bullet2, destroytime);
                                 temp_bullet2.GetComponent<Rigidbody2D>().AddForce(-mytrans.right * propulsionForce, ForceMode2D.Impulse);                   // Give it force right ahead with the art
@@ -358,7 +358,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                 {
                     if (artscalecach.x == 1)            // same as above
                     {
-                        GameObject temp_bullet = (GameObject)Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
+                        GameObject temp_bullet = Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
 
                         Destroy(temp_bullet, destroytime);
                         // The rotation is turned 180 degrees about the world up axis so that
@@ -405,7 +405,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                         {
                             for (int i = -1; i < 2; i += 2)
                             {
-                                GameObject temp_bullet2 = (GameObject)Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
+                                GameObject temp_bullet2 = Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
 
                                 Destroy(temp_bullet2, destroytime);
                                 // The same paired half-turn as above, done per pellet; the turn
@@ -454,7 +454,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                     {
                         // Uses the same spawn point as bulletSpawn, computed again from the same
                         // transform.
-                        GameObject temp_bullet = (GameObject)Instantiate(bullet, mytrans.TransformPoint(fordwardfromcenter, upfromcenter, 0), mytrans.rotation);     // Create the bullet
+                        GameObject temp_bullet = Instantiate(bullet, mytrans.TransformPoint(fordwardfromcenter, upfromcenter, 0), mytrans.rotation);     // Create the bullet
 
                         Destroy(temp_bullet, destroytime);
                         mytrans.RotateAround(mytrans.position, Vector3.up, 180f);
@@ -495,7 +495,7 @@ public class Enemy_Gun_Shoot : MonoBehaviour {
                         {
                             for (int i = -1; i < 2; i += 2)
                             {
-                                GameObject temp_bullet2 = (GameObject)Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
+                                GameObject temp_bullet2 = Instantiate(bullet, bulletSpawn, mytrans.rotation);     // Create the bullet
 
                                 Destroy(temp_bullet2, destroytime);
 

@@ -152,7 +152,7 @@ public class ShootBullet : TouchLogic {
 				// the rotation is flipped.
 				if (myanim.artscalecach.x == 1f) {
 					if (artscalecach.x == 1f) {
-						Bullet = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+						Bullet = Instantiate (bullet, b, mytrans.rotation);
 						Destroy (Bullet, destroytime);
 						Bullet.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 						Bullet.transform.localScale = artscalecach;
@@ -180,7 +180,7 @@ public class ShootBullet : TouchLogic {
 							// i takes -1 then 1, adding two pellets pushed down and up by
 							// shortgunSpread beside the centre shot, three in all.
 							for (int i = -1; i < 2; i += 2) {
-								GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+								GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 								Destroy (Bullet2, destroytime);
 								Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 								// The sideways impulse is added after the forward one; both are
@@ -207,7 +207,7 @@ public class ShootBullet : TouchLogic {
 							}
 						}
 					} else {
-						Bullet = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+						Bullet = Instantiate (bullet, b, mytrans.rotation);
 						Destroy (Bullet, destroytime);
 						Bullet.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 						Bullet.transform.localScale = artscalecach;
@@ -229,7 +229,7 @@ public class ShootBullet : TouchLogic {
 						}
 						if (isshortgun) {
 							for (int i = -1; i < 2; i += 2) {
-								GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+								GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 								Destroy (Bullet2, destroytime);
 								Bullet2.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 								Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
@@ -255,7 +255,7 @@ public class ShootBullet : TouchLogic {
 					}
 				} else {
 					if (artscalecach.x == 1f) {
-						Bullet = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+						Bullet = Instantiate (bullet, b, mytrans.rotation);
 						Destroy (Bullet, destroytime);
 						// The gun is turned 180 degrees about y just long enough to give the
 						// bullet the flipped rotation and direction, then turned back, so the gun
@@ -285,7 +285,7 @@ public class ShootBullet : TouchLogic {
 						}
 						if (isshortgun) {
 							for (int i = -1; i < 2; i += 2) {
-								GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+								GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 								Destroy (Bullet2, destroytime);
 								// The flip is repeated per pellet because each pellet reads the
 								// temporarily turned transform.
@@ -315,7 +315,7 @@ public class ShootBullet : TouchLogic {
 						}
 					} else {
 						// Same muzzle point as b, computed again from the unchanged transform.
-						Bullet = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+						Bullet = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 						Destroy (Bullet, destroytime);
 						mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 						Bullet.transform.rotation = mytrans.rotation;
@@ -340,7 +340,7 @@ public class ShootBullet : TouchLogic {
 						}
 						if (isshortgun) {
 							for (int i = -1; i < 2; i += 2) {
-								GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+								GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 								Destroy (Bullet2, destroytime);
 								mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 								Bullet2.transform.rotation = mytrans.rotation;
@@ -403,7 +403,7 @@ public class ShootBullet : TouchLogic {
 			Vector3 b = mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f);
 			if (myanim.artscalecach.x == 1f) {
 				if (artscalecach.x == 1f) {
-					Bullet = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+					Bullet = Instantiate (bullet, b, mytrans.rotation);
 					Destroy (Bullet, destroytime);
 					Bullet.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 					Bullet.transform.localScale = artscalecach;
@@ -425,7 +425,7 @@ public class ShootBullet : TouchLogic {
 					}
 					if (isshortgun) {
 						for (int i = -1; i < 2; i += 2) {
-							GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+							GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 							Destroy (Bullet2, destroytime);
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.right * propulsionForce, ForceMode2D.Impulse);
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
@@ -449,7 +449,7 @@ public class ShootBullet : TouchLogic {
 						}
 					}
 				} else {
-					Bullet = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+					Bullet = Instantiate (bullet, b, mytrans.rotation);
 					Destroy (Bullet, destroytime);
 					Bullet.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 					Bullet.transform.localScale = artscalecach;
@@ -471,7 +471,7 @@ public class ShootBullet : TouchLogic {
 					}
 					if (isshortgun) {
 						for (int i = -1; i < 2; i += 2) {
-							GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+							GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 							Destroy (Bullet2, destroytime);
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
 							Bullet2.GetComponent<Rigidbody2D> ().AddForce (mytrans.up * i * shortgunSpread, ForceMode2D.Impulse);
@@ -497,7 +497,7 @@ public class ShootBullet : TouchLogic {
 				}
 			} else {
 				if (artscalecach.x == 1f) {
-					Bullet = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+					Bullet = Instantiate (bullet, b, mytrans.rotation);
 					Destroy (Bullet, destroytime);
 					mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 					Bullet.transform.rotation = mytrans.rotation;
@@ -522,7 +522,7 @@ public class ShootBullet : TouchLogic {
 					}
 					if (isshortgun) {
 						for (int i = -1; i < 2; i += 2) {
-							GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+							GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 							Destroy (Bullet2, destroytime);
 							mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 							Bullet2.transform.rotation = mytrans.rotation;
@@ -549,7 +549,7 @@ public class ShootBullet : TouchLogic {
 						}
 					}
 				} else {
-					Bullet = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+					Bullet = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 					Destroy (Bullet, destroytime);
 					mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 					Bullet.transform.rotation = mytrans.rotation;
@@ -574,7 +574,7 @@ public class ShootBullet : TouchLogic {
 					}
 					if (isshortgun) {
 						for (int i = -1; i < 2; i += 2) {
-							GameObject Bullet2 = (GameObject)Instantiate (bullet, b, mytrans.rotation);
+							GameObject Bullet2 = Instantiate (bullet, b, mytrans.rotation);
 							Destroy (Bullet2, destroytime);
 							mytrans.RotateAround (mytrans.position, new Vector3 (0f, 1f, 0f), 180f);
 							Bullet2.transform.rotation = mytrans.rotation;

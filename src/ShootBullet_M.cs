@@ -97,7 +97,7 @@ public class ShootBullet_M : TouchLogic{
 			google = GameObject.Find ("Google Play Manager").GetComponent<Google_Play_Manager> ();
 		}
 		// 0, also the default when the key is missing, selects touch aiming and firing on release.
-		ana_or_butt = PlayerPrefs.GetInt ("Analogue", default(int));
+		ana_or_butt = PlayerPrefs.GetInt ("Analogue", 0);
 		cam = Camera.main;
 		player_sync_w_sim = transform.parent.transform.parent.GetComponent<Player_SyncWeaponAndShoot> ();
 		localPlayer = player_sync_w_sim.isLocalPlayer;
@@ -152,7 +152,7 @@ public class ShootBullet_M : TouchLogic{
 		if (myanim.artscalecach.x == 1) {
 
 			if (artscalecach.x == 1) {
-				GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+				GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 				// Every projectile is removed after destroytime seconds, whether or not it hit
 				// anything.
 				Destroy (b, destroytime);
@@ -202,7 +202,7 @@ public class ShootBullet_M : TouchLogic{
 					// propulsionForce 10 and spread 5, each side pellet heads about 26.6° off the
 					// aim. At 13.5 after a speed perk, it is about 20.3°.
 					for (int i = -1; i < 2; i += 2) {
-						GameObject a = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+						GameObject a = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 						Destroy (a, destroytime);
 						// Pellets in this loop set person_no without a null check, so the shotgun
 						// prefab must carry Bullet_Hit.
@@ -235,7 +235,7 @@ public class ShootBullet_M : TouchLogic{
 				}
 
 			} else {
-				GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+				GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 				Destroy (b, destroytime);
 				if (b.GetComponent<Bullet_Hit> () != null) {
 					b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -265,7 +265,7 @@ public class ShootBullet_M : TouchLogic{
 
 				if (isshortgun == true) {
 					for (int i = -1; i < 2; i += 2) {
-						GameObject a = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+						GameObject a = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 						Destroy (a, destroytime);
 						a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 						a.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
@@ -295,7 +295,7 @@ public class ShootBullet_M : TouchLogic{
 			}
 		} else {
 			if (artscalecach.x == 1) {
-				GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+				GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 				Destroy (b, destroytime);
 				if (b.GetComponent<Bullet_Hit> () != null) {
 					b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -328,7 +328,7 @@ public class ShootBullet_M : TouchLogic{
 
 				if (isshortgun == true) {
 					for (int i = -1; i < 2; i += 2) {
-						GameObject a = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+						GameObject a = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 						Destroy (a, destroytime);
 						a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 						a.transform.rotation = ang;
@@ -358,7 +358,7 @@ public class ShootBullet_M : TouchLogic{
 					}
 				}
 			} else {
-				GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+				GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 				Destroy (b, destroytime);
 				if (b.GetComponent<Bullet_Hit> () != null) {
 					b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -390,7 +390,7 @@ public class ShootBullet_M : TouchLogic{
 
 				if (isshortgun == true) {
 					for (int i = -1; i < 2; i += 2) {
-						GameObject a = (GameObject)Instantiate (bullet, spawnPoint, mytrans.rotation);
+						GameObject a = Instantiate (bullet, spawnPoint, mytrans.rotation);
 						Destroy (a, destroytime);
 						a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 						// mytrans is turned and turned back around each pellet, but the impulses
@@ -537,7 +537,7 @@ public class ShootBullet_M : TouchLogic{
 						if (myanim.artscalecach.x == 1) {
 							if (artscalecach.x == 1) {
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);
-								GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 
 								if (b.GetComponent<Bullet_Hit> () != null) {
@@ -568,7 +568,7 @@ public class ShootBullet_M : TouchLogic{
 								}
 								if (isshortgun == true) {
 									for (int i = -1; i < 2; i += 2) {
-										GameObject a = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+										GameObject a = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 										Destroy (a, destroytime);
 										a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 										a.transform.rotation = mytrans.rotation;
@@ -598,7 +598,7 @@ public class ShootBullet_M : TouchLogic{
 
 							} else {
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);
-								GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -628,7 +628,7 @@ public class ShootBullet_M : TouchLogic{
 
 								if (isshortgun == true) {
 									for (int i = -1; i < 2; i += 2) {
-										GameObject a = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+										GameObject a = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 										Destroy (a, destroytime);
 										a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 										a.GetComponent<Rigidbody2D> ().AddForce (-mytrans.right * propulsionForce, ForceMode2D.Impulse);
@@ -660,7 +660,7 @@ public class ShootBullet_M : TouchLogic{
 
 						} else {
 							if (artscalecach.x == 1) {
-								GameObject b = (GameObject)Instantiate (bullet,mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet,mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -704,7 +704,7 @@ public class ShootBullet_M : TouchLogic{
 										// Instantiated at spawnPoint rather than at a fresh
 										// TransformPoint, because mytrans is turned and turned
 										// back inside this loop.
-										GameObject a = (GameObject)Instantiate (bullet, spawnPoint, mytrans.rotation);
+										GameObject a = Instantiate (bullet, spawnPoint, mytrans.rotation);
 										Destroy (a, destroytime);
 										a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
@@ -734,7 +734,7 @@ public class ShootBullet_M : TouchLogic{
 									}
 								}
 							} else {
-								GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -770,7 +770,7 @@ public class ShootBullet_M : TouchLogic{
 
 								if (isshortgun == true) {
 									for (int i = -1; i < 2; i += 2) {
-										GameObject a = (GameObject)Instantiate (bullet, spawnPoint, mytrans.rotation);
+										GameObject a = Instantiate (bullet, spawnPoint, mytrans.rotation);
 										Destroy (a, destroytime);
 										a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
 										mytrans.RotateAround (mytrans.position, new Vector3 (0, 1, 0), 180f);
@@ -839,7 +839,7 @@ public class ShootBullet_M : TouchLogic{
 						if (myanim.artscalecach.x == 1) {
 							if (artscalecach.x == 1) {
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);
-								GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 
 								if (b.GetComponent<Bullet_Hit> () != null) {
@@ -870,7 +870,7 @@ public class ShootBullet_M : TouchLogic{
 								}
 								if (isshortgun == true) {
 									for (int i = -1; i < 2; i += 2) {
-										GameObject a = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+										GameObject a = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 										Destroy (a, destroytime);
 										// This path checks which hit component exists, so pellets
 										// may be either Bullet_Hit or grenade prefabs.
@@ -907,7 +907,7 @@ public class ShootBullet_M : TouchLogic{
 
 							} else {
 								player_sync_w_sim.TrasmitShootBullet (mytrans.rotation);
-								GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -937,7 +937,7 @@ public class ShootBullet_M : TouchLogic{
 
 								if (isshortgun == true) {
 									for (int i = -1; i < 2; i += 2) {
-										GameObject a = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+										GameObject a = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 										Destroy (a, destroytime);
 										if (a.GetComponent<Bullet_Hit> () != null) {
 											a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -974,7 +974,7 @@ public class ShootBullet_M : TouchLogic{
 
 						} else {
 							if (artscalecach.x == 1) {
-								GameObject b = (GameObject)Instantiate (bullet,mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet,mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -1010,7 +1010,7 @@ public class ShootBullet_M : TouchLogic{
 
 								if (isshortgun == true) {
 									for (int i = -1; i < 2; i += 2) {
-										GameObject a = (GameObject)Instantiate (bullet, spawnPoint, mytrans.rotation);
+										GameObject a = Instantiate (bullet, spawnPoint, mytrans.rotation);
 										Destroy (a, destroytime);
 										if (a.GetComponent<Bullet_Hit> () != null) {
 											a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -1044,7 +1044,7 @@ public class ShootBullet_M : TouchLogic{
 									}
 								}
 							} else {
-								GameObject b = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
+								GameObject b = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0f), mytrans.rotation);
 								Destroy (b, destroytime);
 								if (b.GetComponent<Bullet_Hit> () != null) {
 									b.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;
@@ -1080,7 +1080,7 @@ public class ShootBullet_M : TouchLogic{
 
 								if (isshortgun == true) {
 									for (int i = -1; i < 2; i += 2) {
-										GameObject a = (GameObject)Instantiate (bullet, spawnPoint, mytrans.rotation);
+										GameObject a = Instantiate (bullet, spawnPoint, mytrans.rotation);
 										Destroy (a, destroytime);
 										if (a.GetComponent<Bullet_Hit> () != null) {
 											a.GetComponent<Bullet_Hit> ().person_no = p_cont.personal_no;

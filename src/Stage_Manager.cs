@@ -45,14 +45,14 @@ public class Stage_Manager : MonoBehaviour {
 		do{
 			temp = Random.Range(0,SpawnPoints.Length);
 		}while(temp == rand);
-		GameObject enemy = (GameObject)Instantiate (E, 
+		GameObject enemy = Instantiate (E, 
 		                         SpawnPoints[temp].position, SpawnPoints[0].rotation);
 		enemy.name = "Enemy";
 
 		do{
 			temp = Random.Range(0,SpawnPoints.Length);
 		}while(temp == rand);
-		enemy = (GameObject)Instantiate (E, 
+		enemy = Instantiate (E, 
 		                         SpawnPoints[temp].position, SpawnPoints[0].rotation);
 		enemy.name = "Enemy";
 
@@ -93,7 +93,7 @@ public class Stage_Manager : MonoBehaviour {
 			Destroy(WeaponBlock);
 		}
 		
-		WeaponBlock = (GameObject)Instantiate(W_point,SpawnPoints[rand].position,SpawnPoints[rand].rotation);
+		WeaponBlock = Instantiate(W_point,SpawnPoints[rand].position,SpawnPoints[rand].rotation);
 		WeaponBlock.GetComponent<Player_Pick_Weapon>().ActualWeapon(ran);
 	}
 
@@ -119,7 +119,7 @@ public class Stage_Manager : MonoBehaviour {
 	{
 		if(enemy_no<5)
 		{
-			GameObject Enemy = (GameObject)Instantiate (E, 
+			GameObject Enemy = Instantiate (E, 
 		                         SpawnPoints[Random.Range(0,SpawnPoints.Length)].position, SpawnPoints[0].rotation);
 			Enemy.name="Enemy";
 			enemy_no++;

@@ -161,7 +161,7 @@ public class Throw_Perks : TouchLogic
 		{
 			if(artscalecach.x==1)
 			{
-				bulletClone = (GameObject)Instantiate (bullet,vec, mytrans.rotation);
+				bulletClone = Instantiate (bullet,vec, mytrans.rotation);
 				// Thrown items are removed after destroytime seconds even if they never hit
 				// anything.
 				Destroy (bulletClone,destroytime);
@@ -180,7 +180,7 @@ public class Throw_Perks : TouchLogic
 			}
 			else
 			{
-				bulletClone = (GameObject)Instantiate (bullet,vec, mytrans.rotation);
+				bulletClone = Instantiate (bullet,vec, mytrans.rotation);
 				Destroy (bulletClone,destroytime);
 					if(bulletClone.GetComponent<greanade_throw>()!=null)
 					{
@@ -198,7 +198,7 @@ public class Throw_Perks : TouchLogic
 		else if(artscalecach.x==1)
 		{
 
-			bulletClone = (GameObject)Instantiate (bullet,vec, mytrans.rotation);
+			bulletClone = Instantiate (bullet,vec, mytrans.rotation);
 			Destroy (bulletClone,destroytime);
 				if(bulletClone.GetComponent<greanade_throw>()!=null)
 				{
@@ -215,7 +215,7 @@ public class Throw_Perks : TouchLogic
 		}
 		else{
 
-			bulletClone = (GameObject)Instantiate (bullet, mytrans.TransformPoint(fordwardfromcenter,upfromcenter,0), mytrans.rotation);
+			bulletClone = Instantiate (bullet, mytrans.TransformPoint(fordwardfromcenter,upfromcenter,0), mytrans.rotation);
 			Destroy (bulletClone,destroytime);
 				if(bulletClone.GetComponent<greanade_throw>()!=null)
 				{
@@ -344,7 +344,7 @@ public class Throw_Perks : TouchLogic
 							// When body and throw face the same way, the current rotation is sent
 							// before spawning.
 							player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
-							bulletClone = (GameObject)Instantiate (bullet, vec, mytrans.rotation);
+							bulletClone = Instantiate (bullet, vec, mytrans.rotation);
 							Destroy (bulletClone, destroytime);
 							if(bulletClone.GetComponent<greanade_throw>()!=null)
 							{
@@ -358,7 +358,7 @@ public class Throw_Perks : TouchLogic
 							bulletClone.transform.localScale = artscalecach;
 						} else {
 							player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
-							bulletClone = (GameObject)Instantiate (bullet, vec, mytrans.rotation);
+							bulletClone = Instantiate (bullet, vec, mytrans.rotation);
 							Destroy (bulletClone, destroytime);
 							if(bulletClone.GetComponent<greanade_throw>()!=null)
 							{
@@ -374,7 +374,7 @@ public class Throw_Perks : TouchLogic
 						}
 					} else if (artscalecach.x == 1) {
 					
-						bulletClone = (GameObject)Instantiate (bullet, vec, mytrans.rotation);
+						bulletClone = Instantiate (bullet, vec, mytrans.rotation);
 						Destroy (bulletClone, destroytime);
 							if(bulletClone.GetComponent<greanade_throw>()!=null)
 							{
@@ -396,7 +396,7 @@ public class Throw_Perks : TouchLogic
 
 					} else {
 					
-						bulletClone = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0), mytrans.rotation);
+						bulletClone = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0), mytrans.rotation);
 						Destroy (bulletClone, destroytime);
 							if(bulletClone.GetComponent<greanade_throw>()!=null)
 							{
@@ -439,7 +439,7 @@ public class Throw_Perks : TouchLogic
 				if (myanim.artscalecach.x == 1) {
 					if (artscalecach.x == 1) {
 						player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
-						bulletClone = (GameObject)Instantiate (bullet, vec, mytrans.rotation);
+						bulletClone = Instantiate (bullet, vec, mytrans.rotation);
 						Destroy (bulletClone, destroytime);
 						if(bulletClone.GetComponent<greanade_throw>()!=null)
 						{
@@ -453,7 +453,7 @@ public class Throw_Perks : TouchLogic
 						bulletClone.transform.localScale = artscalecach;
 					} else {
 						player_sync_w_sim.TrasmitShootthrow (mytrans.rotation,present_wep);
-						bulletClone = (GameObject)Instantiate (bullet, vec, mytrans.rotation);
+						bulletClone = Instantiate (bullet, vec, mytrans.rotation);
 						Destroy (bulletClone, destroytime);
 						if(bulletClone.GetComponent<greanade_throw>()!=null)
 						{
@@ -469,7 +469,7 @@ public class Throw_Perks : TouchLogic
 					}
 				} else if (artscalecach.x == 1) {
 
-					bulletClone = (GameObject)Instantiate (bullet, vec, mytrans.rotation);
+					bulletClone = Instantiate (bullet, vec, mytrans.rotation);
 					Destroy (bulletClone, destroytime);
 						if(bulletClone.GetComponent<greanade_throw>()!=null)
 						{
@@ -488,7 +488,7 @@ public class Throw_Perks : TouchLogic
 
 				} else {
 
-					bulletClone = (GameObject)Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0), mytrans.rotation);
+					bulletClone = Instantiate (bullet, mytrans.TransformPoint (fordwardfromcenter, upfromcenter, 0), mytrans.rotation);
 					Destroy (bulletClone, destroytime);
 						if(bulletClone.GetComponent<greanade_throw>()!=null)
 						{

@@ -32,7 +32,7 @@ public class flash_bomb : MonoBehaviour
 			ExplosionWork(transform.position);
 			Destroy(this.gameObject);
 			GameObject g;
-			g = (GameObject) Instantiate(blast, transform.position,this.transform.rotation);
+			g = Instantiate(blast, transform.position,this.transform.rotation);
 			Destroy(g,0.5f);
 		}
 	}

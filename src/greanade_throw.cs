@@ -33,7 +33,7 @@ public class greanade_throw : MonoBehaviour
 			ExplosionWork(transform.position);
 			Destroy(this.gameObject);
 			GameObject g;
-			g = (GameObject) Instantiate(blast, transform.position,this.transform.rotation);
+			g = Instantiate(blast, transform.position,this.transform.rotation);
 			Destroy(g,0.4f);
 		}
 	}

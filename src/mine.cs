@@ -29,7 +29,7 @@ public class mine : MonoBehaviour
 			ExplosionWork(col.contacts[0].point);
 			Destroy(this.gameObject);
 			GameObject g;
-			g = (GameObject) Instantiate(blast, col.contacts[0].point,this.transform.rotation);
+			g = Instantiate(blast, col.contacts[0].point,this.transform.rotation);
 			Destroy(g,0.4f);
 		}
 	}

@@ -24,7 +24,7 @@ public class smoke_bomb : MonoBehaviour
 		{
 			Destroy(this.gameObject);
 			GameObject g;
-			g = (GameObject) Instantiate(blast, transform.position,this.transform.rotation);
+			g = Instantiate(blast, transform.position,this.transform.rotation);
 			Destroy(g,3.3f);
 			blasted=true;
 		}

@@ -21,7 +21,7 @@ namespace UnityEngine.Networking {
 			if (currentTouch == thisfingerid && isPressed) {
 				isPressed = false; instance.fingerClaims[thisfingerid] = 0;
 				GameObject nMan;
-				nMan = Instantiate (networkMan) as GameObject;
+				nMan = Instantiate (networkMan);
 				nMan.GetComponent<NetworkManager>().networkAddress = PlayerPrefs.GetString("Host_IP","Jordan");
 			}
 		}
