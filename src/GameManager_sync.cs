@@ -32,8 +32,7 @@ public class GameManager_sync : NetworkBehaviour
 	/// </summary>
 	public override bool OnSerialize (NetworkWriter writer, bool forceAll)
 	{
-		bool wrote=false;
-		return wrote;
+		return false;
 	}
 	public override void OnDeserialize (NetworkReader reader, bool initialState)
 	{

@@ -15,7 +15,7 @@ public class Grenade_hit_and_blast : MonoBehaviour {
 	int decrease_amount=10;
 	// Use this for initialization
 	void Start () {
-		explosionLayers=3840;
+		explosionLayers=1<<8 | 1<<9 |1<<10 |1<<11;
 	}
 	
 	/// <summary>
