@@ -437,11 +437,11 @@ public class ShootBullet_M : TouchLogic{
 			if (!isPressed || (currentTouch == thisfingerid && isPressed)) {
 				if (ana_or_butt == 0) {
 					Ray ray = Camera.main.ScreenPointToRay (position);
-					Vector3 normalizedVector = ray.origin;
-					normalizedVector.z = 0;
-					Vector3 normalDiretion = normalizedVector - mytrans.position;
-					normalDiretion.z = 0;
-					Quaternion angle = Quaternion.LookRotation (normalDiretion);
+					Vector3 touchPoint = ray.origin;
+					touchPoint.z = 0;
+					Vector3 aimdirection = touchPoint - mytrans.position;
+					aimdirection.z = 0;
+					Quaternion angle = Quaternion.LookRotation (aimdirection);
 
 					// The gun's x scale becomes -1 when the touch is on the side opposite the
 					// character's facing. A touch exactly at halfscreenwidth counts as neither
@@ -478,9 +478,9 @@ public class ShootBullet_M : TouchLogic{
 	public void AnalogueTouchedScreen(Vector2 value){
 		if (localPlayer) {
 			// The Vector2 widens to a Vector3 with z 0, so the aim lies in the screen plane.
-			Vector3 normalDiretion = value - Vector2.zero;
-			normalDiretion.z = 0;
-			Quaternion angle = Quaternion.LookRotation (normalDiretion);
+			Vector3 aimdirection = value - Vector2.zero;
+			aimdirection.z = 0;
+			Quaternion angle = Quaternion.LookRotation (aimdirection);
 
 			// Same flip rule as touch aiming, but it uses the stick's sign. A value.x of exactly 0
 			// gives scale 1.

@@ -44,13 +44,13 @@ public class SwordMove : TouchLogic {
 					As.Play ();
 				}
 				Vector3 position, direction;
-				Quaternion newPosition;
+				Quaternion newRotation;
 				Ray ray = Camera.main.ScreenPointToRay (TouchLogic.position);
 				position = ray.origin;
 				position.z = 0;
 				direction = position - mytrans.position;
 				direction.z = 0;
-				newPosition = Quaternion.LookRotation (direction);
+				newRotation = Quaternion.LookRotation (direction);
 				// Aim on the side of the screen opposite the character's facing flips the blade (x
 				// scale -1).
 				if ((TouchLogic.position.x > halfscreenwidth && myanim.artscalecach.x == -1) ||(TouchLogic.position.x < halfscreenwidth && myanim.artscalecach.x == 1)) {
@@ -58,14 +58,14 @@ public class SwordMove : TouchLogic {
 					mytrans.localScale = artscalecach;
 					// Only the z part of the look rotation is kept, turning it into an angle in
 					// the 2D plane; its sign depends on the flip.
-					newPosition.z = newPosition.x;
+					newRotation.z = newRotation.x;
 				} else {
 					artscalecach.x = 1;
 					mytrans.localScale = artscalecach;
-					newPosition.z = -newPosition.x;
+					newRotation.z = -newRotation.x;
 				}
-				newPosition.x = newPosition.y = 0;
-				mytrans.rotation = newPosition;
+				newRotation.x = newRotation.y = 0;
+				mytrans.rotation = newRotation;
 
 				thisfingerid = currentTouch;
 				isPressed = true;
@@ -79,23 +79,23 @@ public class SwordMove : TouchLogic {
 		}
 
 		Vector3 direction;
-		Quaternion newPosition;
+		Quaternion newRotation;
 		// The value is treated as a direction from the stick centre; a zero vector gives no usable
 		// look direction.
 		direction = value - Vector2.zero;
 		direction.z = 0;
-		newPosition = Quaternion.LookRotation (direction);
+		newRotation = Quaternion.LookRotation (direction);
 		if ((value.x >0f && myanim.artscalecach.x == -1) ||(value.x <0f && myanim.artscalecach.x == 1)) {
 			artscalecach.x = -1;
 			mytrans.localScale = artscalecach;
-			newPosition.z = newPosition.x;
+			newRotation.z = newRotation.x;
 		} else {
 			artscalecach.x = 1;
 			mytrans.localScale = artscalecach;
-			newPosition.z = -newPosition.x;
+			newRotation.z = -newRotation.x;
 		}
-		newPosition.x = newPosition.y = 0;
-		mytrans.rotation = newPosition;
+		newRotation.x = newRotation.y = 0;
+		mytrans.rotation = newRotation;
 	}
 	//called once upon release
 	void TouchEnded(){
